@@ -1,0 +1,11 @@
+namespace SytaTia.Models.Std.Types
+{
+    /// <summary>
+    /// Kinds of listing list.
+    /// </summary>
+    public enum ListType
+    {
+        Listing,
+        Latest
+    }
+}

@@ -1,0 +1,42 @@
+using System;
+using Android.Content;
+using Firebase;
+using Firebase.Iid;
+using Firebase.Messaging;
+using Xamarin.Forms;
+using Intent = Android.Content.Intent;
+using Context = Android.Content.Context;
+
+namespace SytaTia.XForms.Droid.Elnolio
+{
+    public class CloudNotifications : ICloudNotifications
+    {
+        /// <summary>
+        /// The parameter decides the action: true subscribes, false unsubscribes.
+        /// </summary>
+        public void Topic(string topic, bool subscripe)
+        {
+            // Any failure, such as Firebase being unavailable, is swallowed, so callers get no
+            // sign the topic change failed.
+            try
+            {
+                // Initialises Firebase on every call so the Firebase instance exists before it is
+                // used; the returned app itself is not used.
+                var firebaseApp = FirebaseApp.InitializeApp(Forms.Context);
+
+                if (subscripe)
+                {
+                    FirebaseMessaging.Instance.SubscribeToTopic(topic);
+                }
+                else
+                {
+                    FirebaseMessaging.Instance.UnsubscribeFromTopic(topic);
+                }
+            }
+            catch (Exception)
+            {
+                // ignored
+            }
+        }
+    }
+}
