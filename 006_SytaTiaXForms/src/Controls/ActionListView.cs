@@ -56,9 +56,9 @@ namespace SytaTia.XForms.Controls
                     return "fa-twitter";
                 case HyperlinkType.Website:
                     return "md-link";
-                case HyperlinkType.Mail:
+                case HyperlinkType.Email:
                     return "md-mail";
-                case HyperlinkType.Youtube:
+                case HyperlinkType.YouTube:
                     return "fa-youtube-square";
                 default:
                     return "md-link";

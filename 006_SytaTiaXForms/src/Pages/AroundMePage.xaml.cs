@@ -1,5 +1,4 @@
 using SytaTia.Models;
-using SytaTia.Tools;
 using SytaTia.XForms.ViewModels;
 using Unity;
 using Xamarin.Forms;

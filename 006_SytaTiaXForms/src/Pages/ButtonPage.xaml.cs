@@ -4,7 +4,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 using SytaTia.XForms.Controls;
-using SytaTia.Models.View;
 
 namespace SytaTia.XForms.Pages
 {

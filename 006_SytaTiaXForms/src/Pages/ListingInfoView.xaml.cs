@@ -4,7 +4,6 @@ using Plugin.Iconize;
 using SytaTia.Models;
 using Unity;
 using SytaTia.XForms.Controls;
-using SytaTia.XForms.Elements;
 
 using Button = Xamarin.Forms.Button;
 using Image = FFImageLoading.Forms.CachedImage;
@@ -13,11 +12,7 @@ using SytaTia.XForms.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using SytaTia.XForms.Models;
-using SytaTia.XForms.Panels;
-using SytaTia.Models.Listings;
 
-using Picker = SytaTia.XForms.Controls.Picker;
-using SytaTia.XForms.Pages.Forms;
 
 namespace SytaTia.XForms.Pages
 {

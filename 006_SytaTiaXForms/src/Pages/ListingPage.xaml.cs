@@ -12,6 +12,7 @@ namespace SytaTia.XForms.Pages
         {
             // Background comes from Config when the page is built, since the XAML sets no colour.
             BackgroundColor = Config.BackgroundColor();
+            Children.Add(new ListingDetailsPage());
         }
     }
 }

@@ -6,7 +6,6 @@ using SytaTia.XForms.Controls;
 using SytaTia.XForms.Helpers;
 using SytaTia.XForms.Services;
 using SytaTia.XForms.ViewModels;
-using SytaTia.XForms.Views;
 using ZXing.Mobile;
 
 namespace SytaTia.XForms.Pages

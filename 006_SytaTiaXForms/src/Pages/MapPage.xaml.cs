@@ -1,6 +1,5 @@
 using SytaTia.XForms.Controls;
 using SytaTia.XForms.ViewModels;
-using Google.Maps;
 using FFImageLoading.Transformations;
 
 namespace SytaTia.XForms.Pages

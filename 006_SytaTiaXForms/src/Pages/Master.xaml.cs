@@ -2,7 +2,6 @@ using SytaTia.Models.Std.ViewModels;
 using SytaTia.XForms.Services;
 using System;
 using Xamarin.Forms;
-using static SytaTia.Models.Std.Constants;
 using SytaTia.Models.Std;
 
 namespace SytaTia.XForms.Pages

@@ -1,4 +1,3 @@
-using SytaTia.Models.NiRoute;
 using SytaTia.XForms.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

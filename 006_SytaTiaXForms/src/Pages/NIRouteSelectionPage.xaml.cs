@@ -1,5 +1,4 @@
 using SytaTia.XForms.Behaviors;
-using SytaTia.XForms.Common;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 namespace SytaTia.XForms.Pages

@@ -1,4 +1,3 @@
-using SytaTia.XForms.Constants;
 using SytaTia.XForms.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

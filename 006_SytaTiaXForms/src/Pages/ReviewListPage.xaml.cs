@@ -1,10 +1,8 @@
 using Plugin.Iconize;
 using SytaTia.Models;
 using SytaTia.Maps.Util;
-using SytaTia.XForms.Common;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using SytaTia.XForms.ViewModels.Common;
 using SytaTia.XForms.ViewModels;
 
 namespace SytaTia.XForms.Pages

@@ -106,7 +106,7 @@ namespace SytaTia.XForms.ViewModels
 		{
 			// Sorted by name descending, then the first entry goes to slot 3, the second to slot 2
 			// and the third to slot 1.
-			var contacts = Contacts.ListAll.Where(i => i.IsPartner).OrderByDescending(i => i.Name).ToList();
+			var contacts = Helpers.NI.Contacts.ListAll.Where(i => i.IsPartner).OrderByDescending(i => i.Name).ToList();
 
 			if (contacts.Count > 0)
 			{
@@ -232,7 +232,7 @@ namespace SytaTia.XForms.ViewModels
 
 			var pins = new ObservableCollection<FittedPin>();
 			// Contacts with a zero latitude or longitude count as not geocoded and get no pin.
-			foreach (var l in Contacts.ListAll.Where(item => item.Address != null && item.Address.Latitude != 0 && item.Address.Longitude != 0).ToList())
+			foreach (var l in Helpers.NI.Contacts.ListAll.Where(item => item.Address != null && item.Address.Latitude != 0 && item.Address.Longitude != 0).ToList())
 			{
 				pins.Add(new FittedPin
 				{

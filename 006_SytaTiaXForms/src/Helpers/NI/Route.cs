@@ -98,7 +98,7 @@ namespace SytaTia.XForms.Helpers.NI
             return r.Id;
         }
 
-        public static string Create(string name, List<Models.Std.Listing> listings)
+        public static string Create(string name, List<SytaTia.Models.Std.Listing> listings)
         {
             var r = new Route(name);
 
@@ -111,7 +111,7 @@ namespace SytaTia.XForms.Helpers.NI
             return r.Id;
         }
 
-        public static string Update(string id, string name, List<Models.Std.Listing> listings)
+        public static string Update(string id, string name, List<SytaTia.Models.Std.Listing> listings)
         {
             var r = GetById(id);
 

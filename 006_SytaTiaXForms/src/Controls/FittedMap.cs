@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Generic;
+using Xamarin.Forms;
+using Xamarin.Forms.Maps;
+
+namespace SytaTia.XForms.Controls
+{
+    /// <summary>
+    /// A map pin of a listing (Index "0") or of one of the user's contacts (Index "1").
+    /// </summary>
+    public class FittedPin : Pin
+    {
+        public string Index { get; set; }
+        public new string Id { get; set; }
+        public Pin Pin => this;
+    }
+
+    /// <summary>
+    /// A map that the head's renderer fits around its pins; a tapped pin becomes SelectedPin, and
+    /// RouteId (id, type) names the route or contact whose pins are shown.
+    /// </summary>
+    public class FittedMap : Map
+    {
+        public static readonly BindableProperty FittedPinsProperty =
+            BindableProperty.Create(nameof(FittedPins), typeof(IEnumerable<FittedPin>), typeof(FittedMap));
+        public static readonly BindableProperty SelectedPinProperty =
+            BindableProperty.Create(nameof(SelectedPin), typeof(FittedPin), typeof(FittedMap), null, BindingMode.TwoWay);
+        public static readonly BindableProperty RouteIdProperty =
+            BindableProperty.Create(nameof(RouteId), typeof(Tuple<string, string>), typeof(FittedMap));
+
+        public IEnumerable<FittedPin> FittedPins
+        {
+            get => (IEnumerable<FittedPin>)GetValue(FittedPinsProperty);
+            set => SetValue(FittedPinsProperty, value);
+        }
+
+        public FittedPin SelectedPin
+        {
+            get => (FittedPin)GetValue(SelectedPinProperty);
+            set => SetValue(SelectedPinProperty, value);
+        }
+
+        public Tuple<string, string> RouteId
+        {
+            get => (Tuple<string, string>)GetValue(RouteIdProperty);
+            set => SetValue(RouteIdProperty, value);
+        }
+    }
+}

@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
+using SytaTia.Models.Std;
+using SytaTia.Models.Std.ViewModels;
+using Xamarin.Essentials;
+
+namespace SytaTia.XForms.Services
+{
+    /// <summary>
+    /// The portal's API for this app (Config.AppKey), one method per call; answers are read into
+    /// the 005 models.
+    /// </summary>
+    public static class ApiClient
+    {
+        static readonly HttpClient client = new HttpClient();
+
+        /// <summary>A listing as the portal keeps it, with its rating.</summary>
+        public class ListingResult
+        {
+            public Listing Listing { get; set; }
+            public double RatingAverage { get; set; }
+            public int RatingCount { get; set; }
+        }
+
+        /// <summary>
+        /// GETs api/apps/{key}/{path}; a missing item (404) gives null, other failures throw.
+        /// </summary>
+        static async Task<T> Get<T>(string path) where T : class
+        {
+            var response = await client.GetAsync(new Uri(Config.ApiBase, $"api/apps/{Uri.EscapeDataString(Config.AppKey)}/{path}")).ConfigureAwait(false);
+            if (response.StatusCode == HttpStatusCode.NotFound)
+            {
+                return null;
+            }
+            response.EnsureSuccessStatusCode();
+            return JsonConvert.DeserializeObject<T>(await response.Content.ReadAsStringAsync().ConfigureAwait(false));
+        }
+
+        public static Task<NativeAppSettings> GetNativeAppSettings() => Get<NativeAppSettings>("settings");
+
+        public static Task<ActivityStreamViewModel> GetActivityStream(int skip, int take)
+            => Get<ActivityStreamViewModel>($"stream?skip={skip}&take={take}");
+
+        public static Task<ListingResult> GetListing(string id) => Get<ListingResult>($"listings/{Uri.EscapeDataString(id)}");
+
+        /// <summary>The listings within radius kilometres of the device, nearest first.</summary>
+        public static async Task<IEnumerable<DataTableListingItem>> AroundMe(int radius)
+        {
+            var here = await Geolocation.GetLastKnownLocationAsync();
+            if (here == null)
+            {
+                return null;
+            }
+            return await Get<List<DataTableListingItem>>(FormattableString.Invariant($"aroundme?radius={radius}&lat={here.Latitude}&lng={here.Longitude}"));
+        }
+    }
+}

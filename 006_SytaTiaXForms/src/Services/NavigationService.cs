@@ -1,0 +1,92 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using SytaTia.XForms.Pages;
+using SytaTia.XForms.ViewModels;
+using Xamarin.Forms;
+
+namespace SytaTia.XForms.Services
+{
+    public interface INavigationService
+    {
+        Task InitializeAsync();
+        Task NavigateToAsync<TViewModel>() where TViewModel : ViewModelBase;
+        Task NavigateToAsync(Type viewModelType, object parameter = null);
+        Task NavigateToRootAsync(Type viewModelType, object parameter = null);
+        Task NavigateBackAsync();
+        Task RemoveLastFromBackStackAsync();
+    }
+
+    /// <summary>
+    /// Builds the page of a view model (XxxViewModel shows Pages.XxxPage), binds it, shows it in
+    /// the main page's Detail and initializes the view model with the parameter.
+    /// </summary>
+    public class NavigationService : INavigationService
+    {
+        static MainPage Main => Application.Current.MainPage as MainPage;
+
+        static NavigationPage Detail => Main?.Detail as NavigationPage;
+
+        public async Task InitializeAsync()
+        {
+            var main = new MainPage();
+            var viewModel = (ViewModelBase)Locator.Resolve(typeof(MainViewModel));
+            main.BindingContext = viewModel;
+            Application.Current.MainPage = main;
+            await viewModel.InitializeAsync(null);
+            await NavigateToRootAsync(typeof(LatestListViewModel));
+        }
+
+        public Task NavigateToAsync<TViewModel>() where TViewModel : ViewModelBase
+            => NavigateToAsync(typeof(TViewModel));
+
+        public Task NavigateToAsync(Type viewModelType, object parameter = null)
+        {
+            return ShowAsync(viewModelType, parameter, page => Detail == null
+                ? SetDetail(page)
+                : Detail.PushAsync(page));
+        }
+
+        /// <summary>A menu choice: the page becomes the Detail's first page and the menu closes.</summary>
+        public Task NavigateToRootAsync(Type viewModelType, object parameter = null)
+            => ShowAsync(viewModelType, parameter, SetDetail);
+
+        public Task NavigateBackAsync() => Detail?.PopAsync() ?? Task.CompletedTask;
+
+        /// <summary>Takes the page below the current one off the stack.</summary>
+        public Task RemoveLastFromBackStackAsync()
+        {
+            var stack = Detail?.Navigation.NavigationStack;
+            if (stack != null && stack.Count > 1)
+            {
+                Detail.Navigation.RemovePage(stack[stack.Count - 2]);
+            }
+            return Task.CompletedTask;
+        }
+
+        static Task SetDetail(Page page)
+        {
+            Main.Detail = new CustomNavigationPage(page);
+            Main.IsPresented = false;
+            return Task.CompletedTask;
+        }
+
+        static async Task ShowAsync(Type viewModelType, object parameter, Func<Page, Task> show)
+        {
+            var page = (Page)Activator.CreateInstance(GetPageType(viewModelType));
+            var viewModel = (ViewModelBase)Locator.Resolve(viewModelType);
+            page.BindingContext = viewModel;
+            await show(page);
+            await viewModel.InitializeAsync(parameter);
+        }
+
+        static Type GetPageType(Type viewModelType)
+        {
+            var name = viewModelType == typeof(LatestListViewModel)
+                ? "HomePage"
+                : viewModelType.Name.Replace("ViewModel", "Page");
+            return typeof(MainPage).Assembly.GetType(typeof(MainPage).Namespace + "." + name)
+                ?? throw new InvalidOperationException("No page for " + viewModelType.Name);
+        }
+    }
+}

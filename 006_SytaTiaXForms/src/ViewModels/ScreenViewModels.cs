@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using SytaTia.XForms.Helpers.NI;
+
+namespace SytaTia.XForms.ViewModels
+{
+    /// <summary>The blank page of a Blank menu entry.</summary>
+    public class BlankViewModel : ViewModelBase
+    {
+    }
+
+    /// <summary>A button menu entry's grouped buttons.</summary>
+    public class ButtonViewModel : ViewModelBase
+    {
+    }
+
+    /// <summary>A listing menu entry's sub-categories.</summary>
+    public class CategoryViewModel : ViewModelBase
+    {
+    }
+
+    /// <summary>A category's listings, or its latest cards.</summary>
+    public class ListingListViewModel : ViewModelBase
+    {
+        public System.Windows.Input.ICommand ItemAppearingCommand => new Xamarin.Forms.Command(() => { }, () => false);
+    }
+
+    /// <summary>A content page (page, imprint, contact).</summary>
+    public class PageViewModel : ViewModelBase
+    {
+    }
+
+    /// <summary>Search over listings and news.</summary>
+    public class SearchViewModel : ViewModelBase
+    {
+    }
+
+    /// <summary>The user's private contacts.</summary>
+    public class NIContactListViewModel : ViewModelBase
+    {
+    }
+
+    /// <summary>The user's routes.</summary>
+    public class NIRouteListViewModel : ViewModelBase
+    {
+    }
+
+    /// <summary>Choosing a route or contact to show around me.</summary>
+    public class NIRouteSelectionViewModel : ViewModelBase
+    {
+    }
+
+    /// <summary>Push-topic switches.</summary>
+    public class SettingsViewModel : ViewModelBase
+    {
+        public static readonly IList<string> Topics = new[] { "promotion", "event", "local", "sport", "tourism", "traffic" };
+    }
+}

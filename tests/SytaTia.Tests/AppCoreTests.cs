@@ -1,0 +1,71 @@
+using System.Linq;
+using SytaTia.Models.Std.ViewModels;
+using SytaTia.XForms.Models;
+using SytaTia.XForms.Pages;
+using SytaTia.XForms.ViewModels;
+using Xamarin.Forms;
+using Xunit;
+using Menu = SytaTia.Models.Std.ViewModels.Menu;
+using MenuItem = SytaTia.XForms.Models.MenuItem;
+
+namespace SytaTia.Tests
+{
+    [Collection("app")]
+    public class AppCoreTests
+    {
+        [Fact]
+        public void Start_shows_menu_and_stream_pages_on_and_opens_a_listing_card()
+        {
+            Ui.Boot();
+            var menu = (MenuViewModel)Ui.Main.Master.BindingContext;
+            Ui.Eventually(() => menu.MenuItems.Count == 13);
+            Assert.Equal("Gastronomie", menu.MenuItems[1].Title);
+
+            Ui.Eventually(() => Ui.Current is HomePage home && ((LatestListViewModel)home.BindingContext).ActivityStreamItems.Count == 10);
+            var stream = (LatestListViewModel)Ui.Current.BindingContext;
+            Assert.Equal("SyriVan", Ui.Current.Title);
+            var list = Ui.Current.FindByName<ListView>("LatestList");
+
+            Ui.Show(list, 3);
+            Assert.Equal(10, stream.ActivityStreamItems.Count);
+            Ui.Show(list, 9);
+            Ui.Eventually(() => stream.ActivityStreamItems.Count == 12);
+            Ui.Show(list, 11);
+            Assert.Equal(12, stream.ActivityStreamItems.Count);
+
+            Ui.Tap(list, stream.ActivityStreamItems.ToList().FindIndex(c => c.ItemId == "l1"));
+            Ui.Eventually(() => Ui.Current is ListingPage page && ((ListingViewModel)page.BindingContext).Listing?.Name == "Café am Markt");
+            var details = (ListingViewModel)Ui.Current.BindingContext;
+            Assert.Equal("+49021511234 5".Replace(" ", ""), details.Listing.Phone);
+            Assert.Equal(4.5, details.Listing.RatingAverage);
+            Assert.True(details.ShowGallery);
+        }
+
+        [Fact]
+        public void Menu_opens_each_kind_of_entry_and_ignores_disabled_ones()
+        {
+            Ui.Boot();
+            var menu = (MenuViewModel)Ui.Main.Master.BindingContext;
+            Ui.Eventually(() => menu.MenuItems.Count == 13 && Ui.Current is HomePage);
+
+            void Open(string title) => menu.ItemSelectedCommand.Execute(menu.MenuItems.First(m => m.Title == title));
+            Open("Suche");
+            Ui.Eventually(() => Ui.Current is SearchPage);
+            Open("Impressum");
+            Ui.Eventually(() => Ui.Current is PagePage);
+            Open("Entdecken");
+            Ui.Eventually(() => Ui.Current is ButtonPage);
+            Open("Neuigkeiten");
+            Ui.Eventually(() => Ui.Current is ListingListPage);
+            Open("Startseite");
+            Ui.Eventually(() => Ui.Current is HomePage);
+
+            var disabled = new MenuItem(new Menu { Title = "Alt", Type = "Search", IsEnabled = false });
+            var unknown = new MenuItem(new Menu { Title = "?", Type = "Teleport" });
+            Assert.False(unknown.IsEnabled);
+            menu.ItemSelectedCommand.Execute(disabled);
+            menu.ItemSelectedCommand.Execute(unknown);
+            Assert.IsType<HomePage>(Ui.Current);
+        }
+    }
+}

@@ -1,0 +1,70 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Xamarin.Forms;
+using Xunit;
+
+namespace SytaTia.Tests
+{
+    /// <summary>
+    /// Starts the portal stand-in once and points the app at it; app tests share the App statics,
+    /// so they run one after another in this collection.
+    /// </summary>
+    public class PortalFixture : IDisposable
+    {
+        public const string Url = "http://127.0.0.1:5091";
+        readonly Microsoft.AspNetCore.Builder.WebApplication portal;
+
+        public PortalFixture()
+        {
+            portal = SytaTia.Portal.PortalServer.Start(Url, Path.Combine(AppContext.BaseDirectory, "portal.json"));
+            Environment.SetEnvironmentVariable("SYTATIA_API", Url);
+            Environment.SetEnvironmentVariable("SYTATIA_SETTINGS", Path.Combine(Path.GetTempPath(), "sytatia-tests-" + Guid.NewGuid(), "settings.json"));
+        }
+
+        public void Dispose() => portal.StopAsync().GetAwaiter().GetResult();
+    }
+
+    [CollectionDefinition("app")]
+    public class AppCollection : ICollectionFixture<PortalFixture>
+    {
+    }
+
+    public static class Ui
+    {
+        /// <summary>Waits up to five seconds for the app's loads to bring the condition about.</summary>
+        public static void Eventually(Func<bool> condition)
+        {
+            for (var i = 0; i < 100 && !condition(); i++)
+            {
+                Thread.Sleep(50);
+            }
+            Assert.True(condition());
+        }
+
+        /// <summary>Boots the app as a head does: Forms.Init, then the App with the head's arguments.</summary>
+        public static SytaTia.XForms.App Boot(string appKey = "APP_KEY_PLACEHOLDER")
+        {
+            Forms.Init(new Android.Content.Context(), null);
+            return new SytaTia.XForms.App("portal.example", appKey, "#ffb644");
+        }
+
+        public static SytaTia.XForms.Pages.MainPage Main => (SytaTia.XForms.Pages.MainPage)Application.Current.MainPage;
+
+        public static Page Current => (Main.Detail as NavigationPage)?.CurrentPage;
+
+        /// <summary>Taps row index of the list as the user would.</summary>
+        public static void Tap(ListView list, int index)
+        {
+            var cell = list.TemplatedItems[index];
+            list.NotifyRowTapped(index, cell);
+        }
+
+        /// <summary>Scrolls row index of the list into view.</summary>
+        public static void Show(ListView list, int index) => list.SendCellAppearing(list.TemplatedItems[index]);
+
+        public static T Find<T>(Element root) where T : Element
+            => root.LogicalChildren.OfType<T>().FirstOrDefault() ?? root.LogicalChildren.Select(Find<T>).FirstOrDefault(found => found != null);
+    }
+}
