@@ -2,6 +2,7 @@
 // runs main-thread work at once and measures nothing.
 using System;
 using System.IO;
+using System.Linq;
 using System.Net.Http;
 using System.Reflection;
 using System.Security.Cryptography;
@@ -24,6 +25,12 @@ namespace Xamarin.Forms
             Device.Info = new HeadlessDeviceInfo();
             Device.SetIdiom(TargetIdiom.Phone);
             DependencyService.Register<ISystemResourcesProvider, HeadlessResourcesProvider>();
+            // The services the head's assembly registers with [assembly: Dependency].
+            var register = typeof(DependencyService).GetMethods().First(m => m.Name == "Register" && m.GetGenericArguments().Length == 1 && m.GetParameters().Length == 0);
+            foreach (var dependency in activity.GetType().Assembly.GetCustomAttributesData().Where(a => a.AttributeType == typeof(DependencyAttribute)))
+            {
+                register.MakeGenericMethod((Type)dependency.ConstructorArguments[0].Value).Invoke(null, null);
+            }
             IsInitialized = true;
         }
 

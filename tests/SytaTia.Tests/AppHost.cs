@@ -20,7 +20,11 @@ namespace SytaTia.Tests
         {
             portal = SytaTia.Portal.PortalServer.Start(Url, Path.Combine(AppContext.BaseDirectory, "portal.json"));
             Environment.SetEnvironmentVariable("SYTATIA_API", Url);
-            Environment.SetEnvironmentVariable("SYTATIA_SETTINGS", Path.Combine(Path.GetTempPath(), "sytatia-tests-" + Guid.NewGuid(), "settings.json"));
+            // The phone's private folder (the heads' Storage) and settings file.
+            var home = Path.Combine(Path.GetTempPath(), "sytatia-tests-" + Guid.NewGuid());
+            Directory.CreateDirectory(Path.Combine(home, "Documents"));
+            Environment.SetEnvironmentVariable("HOME", home);
+            Environment.SetEnvironmentVariable("SYTATIA_SETTINGS", Path.Combine(home, "settings.json"));
         }
 
         public void Dispose() => portal.StopAsync().GetAwaiter().GetResult();
@@ -48,6 +52,17 @@ namespace SytaTia.Tests
         {
             Forms.Init(new Android.Content.Context(), null);
             return new SytaTia.XForms.App("portal.example", appKey, "#ffb644");
+        }
+
+        /// <summary>Starts a head as the launcher does, with an optional deep link.</summary>
+        public static Android.App.Activity Launch(Type activity, string link = null)
+        {
+            var intent = new Android.Content.Intent();
+            if (link != null)
+            {
+                intent.PutExtra("link", link);
+            }
+            return Android.App.Activity.Launch(activity, intent);
         }
 
         public static SytaTia.XForms.Pages.MainPage Main => (SytaTia.XForms.Pages.MainPage)Application.Current.MainPage;

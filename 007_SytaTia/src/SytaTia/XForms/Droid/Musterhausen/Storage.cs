@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 
+
+[assembly: Xamarin.Forms.Dependency(typeof(SytaTia.XForms.Droid.Musterhausen.Storage))]
 namespace SytaTia.XForms.Droid.Musterhausen
 {
 	/// <summary>

@@ -2,10 +2,11 @@ using System.ComponentModel;
 using Android.OS;
 using Android.Text;
 using Android.Widget;
-using SytaTia.XForms.Renderers;
+using SytaTia.XForms.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(HtmlLabel), typeof(SytaTia.XForms.Droid.Renderers.HtmlLabelRenderer))]
 namespace SytaTia.XForms.Droid.Renderers
 {
 	/// <summary>

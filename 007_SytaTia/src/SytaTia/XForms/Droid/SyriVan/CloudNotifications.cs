@@ -3,6 +3,8 @@ using Firebase;
 using Firebase.Messaging;
 using Xamarin.Forms;
 
+
+[assembly: Xamarin.Forms.Dependency(typeof(SytaTia.XForms.Droid.SyriVan.CloudNotifications))]
 namespace SytaTia.XForms.Droid.SyriVan
 {
 	public class CloudNotifications : ICloudNotifications

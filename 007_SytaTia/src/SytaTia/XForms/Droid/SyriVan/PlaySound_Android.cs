@@ -5,6 +5,8 @@ using Xamarin.Forms;
 using Android.Views.InputMethods;
 using Android.Util;
 
+
+[assembly: Xamarin.Forms.Dependency(typeof(SytaTia.XForms.Droid.SyriVan.PlaySound_Android))]
 namespace SytaTia.XForms.Droid.SyriVan
 {
     class PlaySound_Android : ISound
@@ -13,7 +15,7 @@ namespace SytaTia.XForms.Droid.SyriVan
         {
             // Throws if no view has focus, because the view is used without a check.
             Android.App.Activity activity = Forms.Context as Android.App.Activity;
-            View view = activity.CurrentFocus;
+            Android.Views.View view = activity.CurrentFocus;
             view.PlaySoundEffect(SoundEffects.Click);
         }
     }

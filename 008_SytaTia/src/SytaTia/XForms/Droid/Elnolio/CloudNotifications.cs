@@ -7,6 +7,8 @@ using Xamarin.Forms;
 using Intent = Android.Content.Intent;
 using Context = Android.Content.Context;
 
+
+[assembly: Xamarin.Forms.Dependency(typeof(SytaTia.XForms.Droid.Elnolio.CloudNotifications))]
 namespace SytaTia.XForms.Droid.Elnolio
 {
     public class CloudNotifications : ICloudNotifications

@@ -1,6 +1,8 @@
 using Android.App;
 using Xamarin.Forms;
 
+
+[assembly: Xamarin.Forms.Dependency(typeof(SytaTia.XForms.Droid.Elnolio.PlaySound_Android))]
 namespace SytaTia.XForms.Droid.Elnolio
 {
     /// <summary>

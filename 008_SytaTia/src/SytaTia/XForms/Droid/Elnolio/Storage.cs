@@ -2,7 +2,8 @@ using System;
 using System.IO;
 using Xamarin.Forms;
 using SytaTia.XForms.Droid;
-using SytaTia.XForms.Library.Interfaces;
+
+[assembly: Xamarin.Forms.Dependency(typeof(SytaTia.XForms.Droid.Elnolio.Storage))]
 namespace SytaTia.XForms.Droid.Elnolio
 {
     public class Storage : IStorage

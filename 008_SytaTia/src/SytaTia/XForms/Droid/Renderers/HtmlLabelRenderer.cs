@@ -1,5 +1,6 @@
 using Android.Text;
 using Android.Widget;
+using SytaTia.XForms.Controls;
 using SytaTia.XForms.Droid.Renderers;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;

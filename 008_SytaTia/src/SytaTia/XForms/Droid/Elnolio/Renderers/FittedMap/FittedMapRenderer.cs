@@ -19,6 +19,7 @@ using Xamarin.Forms.Maps;
 using Xamarin.Forms.Maps.Android;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(SytaTia.XForms.Controls.FittedMap), typeof(SytaTia.XForms.Droid.Elnolio.Renderers.FittedMap.FittedMapRenderer))]
 namespace SytaTia.XForms.Droid.Elnolio.Renderers.FittedMap
 {
     public class FittedMapRenderer : MapRenderer, GoogleMap.IInfoWindowAdapter, IOnMapReadyCallback
@@ -82,7 +83,7 @@ namespace SytaTia.XForms.Droid.Elnolio.Renderers.FittedMap
 			Bitmap bitMap = Bitmap.CreateBitmap(64, 64, Bitmap.Config.Argb8888);
 			Canvas canvas = new Canvas(bitMap);
 			Paint textPaint = new Paint();
-			Rect textRect = new Rect();
+			Android.Graphics.Rect textRect = new Android.Graphics.Rect();
 			string text = pin.Index;
 
 			drawable.SetBounds(0, 0, bitMap.Width, bitMap.Height);

@@ -1,0 +1,11 @@
+// Stand-in for CarouselView.FormsPlugin's Android renderer: the app uses Forms' own CarouselView,
+// so only the Init the Elnolio head calls is here.
+namespace CarouselView.FormsPlugin.Android
+{
+    public static class CarouselViewRenderer
+    {
+        public static bool IsInitialized { get; private set; }
+
+        public static void Init() => IsInitialized = true;
+    }
+}
