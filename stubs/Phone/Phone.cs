@@ -119,7 +119,7 @@ namespace SytaTia.Phone
                     Field(toggle, "Schalter: " + (toggle.IsToggled ? "an" : "aus"));
                     return;
                 case Picker picker:
-                    Field(picker, $"Auswahl {picker.Title}: {picker.SelectedItem} ({string.Join(", ", (picker.ItemsSource ?? (System.Collections.IList)picker.Items).Cast<object>())})");
+                    Field(picker, $"Auswahl {picker.Title}: {(picker.SelectedIndex >= 0 ? picker.Items[picker.SelectedIndex] : "")} ({string.Join(", ", picker.Items)})");
                     return;
                 case DatePicker date:
                     Field(date, "Datum: " + date.Date.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture));
@@ -146,10 +146,18 @@ namespace SytaTia.Phone
                 case Xamarin.Forms.Maps.Map map:
                     WalkMap(map);
                     return;
+                case FFImageLoading.Forms.CachedImage image when tap != null:
+                    Tappable("Bild", () => tap.SendTapped(image));
+                    return;
             }
             if (tap != null && element is View tapped)
             {
                 var text = string.Join(" ", tapped.LogicalChildren.SelectMany(DeepLabels));
+                if (string.IsNullOrWhiteSpace(text))
+                {
+                    // An icon button: its icon names it.
+                    text = string.Join(" ", tapped.LogicalChildren.OfType<Plugin.Iconize.IconImage>().Select(i => i.Icon));
+                }
                 if (!string.IsNullOrWhiteSpace(text))
                 {
                     Tappable(text, () => tap.SendTapped(tapped));
@@ -296,8 +304,7 @@ namespace SytaTia.Phone
             {
                 return false;
             }
-            var items = (picker.ItemsSource ?? (System.Collections.IList)picker.Items).Cast<object>().ToList();
-            var index = items.FindIndex(i => string.Equals(i?.ToString(), value, StringComparison.OrdinalIgnoreCase));
+            var index = picker.Items.ToList().FindIndex(i => string.Equals(i, value, StringComparison.OrdinalIgnoreCase));
             picker.SelectedIndex = index;
             return index >= 0;
         }

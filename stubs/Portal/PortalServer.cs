@@ -15,16 +15,27 @@ using Xamarin.Essentials;
 
 namespace SytaTia.Portal
 {
-    /// <summary>A listing as the portal keeps it: the app's Listing plus its rating.</summary>
+    /// <summary>A listing as the portal keeps it: the app's Listing plus its level and opening hours.</summary>
     public class PortalListing : Listing
     {
         public int Level { get; set; }
+        public List<SytaTia.Models.Std.WorkingHours.WorkingHours> WorkingHours { get; set; } = new List<SytaTia.Models.Std.WorkingHours.WorkingHours>();
+
+        /// <summary>Open when a span of today's hours holds the time.</summary>
+        public bool IsOpenAt(DateTime time) => WorkingHours.Any(h => h.Day == time.DayOfWeek && h.Start <= time.TimeOfDay && time.TimeOfDay < h.End);
+    }
+
+    /// <summary>A top category with the banner of its lists.</summary>
+    public class PortalCategory : Category
+    {
+        public Banner Banner { get; set; }
     }
 
     public class PortalApp
     {
         public string Key { get; set; }
         public NativeAppSettings Settings { get; set; }
+        public List<PortalCategory> Categories { get; set; } = new List<PortalCategory>();
         public List<PortalListing> Listings { get; set; } = new List<PortalListing>();
         public List<CardViewModel> Cards { get; set; } = new List<CardViewModel>();
         public List<ReviewViewModel> Reviews { get; set; } = new List<ReviewViewModel>();
@@ -35,6 +46,100 @@ namespace SytaTia.Portal
         {
             var ratings = Reviews.Where(r => r.IsApproved && ReviewListing.TryGetValue(r.Id, out var id) && id == listingId).Select(r => (double)r.Rating).ToList();
             return (ratings.Count == 0 ? 0 : ratings.Average(), ratings.Count);
+        }
+    }
+
+    /// <summary>The query rules of listing lists and card streams.</summary>
+    public static class Queries
+    {
+        static IEnumerable<Category> Tree(Category category)
+            => new[] { category }.Concat((category.Children ?? new List<Category>()).SelectMany(Tree));
+
+        public static Category FindCategory(PortalApp app, string id)
+            => app.Categories.SelectMany(Tree).FirstOrDefault(c => c.Id == id);
+
+        /// <summary>
+        /// The listings of a category and its sub-categories, with the filter values they offer
+        /// (city, sub-category) and the picked ones applied, sorted by name, distance from
+        /// (lat, lng) or rating, then paged.
+        /// </summary>
+        public static ListingListView ListingList(PortalApp app, string categoryId, IDictionary<string, string> picked, string sort, double? lat, double? lng, DateTime now, int skip, int take)
+        {
+            var category = FindCategory(app, categoryId);
+            var ids = category == null ? new HashSet<string>() : new HashSet<string>(Tree(category).Select(c => c.Id));
+            var listings = app.Listings.Where(l => l.Category != null && ids.Contains(l.Category.Id)).ToList();
+            var filters = new List<Filter>
+            {
+                new Filter { Name = "Ort", Value = listings.Select(l => l.Address?.City).Where(c => c != null).Distinct().OrderBy(c => c).ToList() },
+                new Filter { Name = "Kategorie", Value = listings.Select(l => l.Category.Name).Distinct().OrderBy(c => c).ToList() },
+            };
+            foreach (var filter in filters)
+            {
+                if (picked.TryGetValue(filter.Name, out var value) && !string.IsNullOrEmpty(value))
+                {
+                    filter.Selected = value;
+                    listings = listings.Where(l => (filter.Name == "Ort" ? l.Address?.City : l.Category.Name) == value).ToList();
+                }
+            }
+            var rows = listings.Select(l => new ListingSimpleViewModel
+            {
+                Id = l.Id,
+                Name = l.Name,
+                RatingAverage = app.Rating(l.Id).Average,
+                Hyperlinks = l.Hyperlinks,
+                Level = l.Level,
+                Street = l.Address?.Street,
+                Zip = l.Address?.Zip,
+                City = l.Address?.City,
+                Latitude = l.Address?.Latitude ?? 0,
+                Longitude = l.Address?.Longitude ?? 0,
+                Pano = l.Pano,
+                Properties = l.Properties,
+                Distance = lat.HasValue && lng.HasValue && l.Address != null
+                    ? Location.CalculateDistance(lat.Value, lng.Value, l.Address.Latitude, l.Address.Longitude, DistanceUnits.Kilometers) : 0,
+                Logo = l.Pictures?.FirstOrDefault(p => p.Type == SytaTia.Models.Std.Types.ImageType.Logo),
+                Background = l.Pictures?.FirstOrDefault(p => p.Type == SytaTia.Models.Std.Types.ImageType.Gallery),
+            });
+            switch (sort)
+            {
+                case "distance":
+                    rows = rows.OrderBy(r => r.Distance).ThenBy(r => r.Name);
+                    break;
+                case "rating":
+                    rows = rows.OrderByDescending(r => r.RatingAverage).ThenBy(r => r.Name);
+                    break;
+                default:
+                    rows = rows.OrderBy(r => r.Name, StringComparer.CurrentCulture);
+                    break;
+            }
+            var page = new ListingListView(rows.ToList(), filters, app.Settings.Id, take, skip);
+            foreach (var item in page.Items)
+            {
+                var hours = app.Listings.First(l => l.Id == item.Id);
+                item.OpeningHoursExists = hours.WorkingHours.Count > 0;
+                item.IsOpen = hours.IsOpenAt(now);
+            }
+            page.Banner = (category as PortalCategory)?.Banner;
+            page.ShowBanner = page.Banner != null;
+            return page;
+        }
+
+        /// <summary>
+        /// The newest cards, of one kind when type is given; Highlights are the cards of the
+        /// listings with a level above 0.
+        /// </summary>
+        public static ActivityStreamViewModel Stream(PortalApp app, string type, int skip, int take)
+        {
+            IEnumerable<CardViewModel> cards = app.Cards;
+            if (type == "Highlights")
+            {
+                cards = cards.Where(c => c.ItemType == "Listing" && app.Listings.Any(l => l.Id == c.ItemId && l.Level > 0));
+            }
+            else if (!string.IsNullOrEmpty(type))
+            {
+                cards = cards.Where(c => c.ItemType == type);
+            }
+            return new ActivityStreamViewModel { AppId = app.Settings.Id, Cards = cards.OrderByDescending(c => c.Touched).Skip(skip).Take(take).ToList() };
         }
     }
 
@@ -65,12 +170,17 @@ namespace SytaTia.Portal
 
             api.MapGet("/settings", (string key) => Json(Find(key).Settings));
 
-            api.MapGet("/stream", (string key, int skip, int take) =>
-                Json(new ActivityStreamViewModel
-                {
-                    AppId = Find(key).Settings.Id,
-                    Cards = Find(key).Cards.OrderByDescending(c => c.Touched).Skip(skip).Take(take).ToList()
-                }));
+            api.MapGet("/stream", (string key, string type, int skip, int take) => Json(Queries.Stream(Find(key), type, skip, take)));
+
+            api.MapGet("/categories/{id}", (string key, string id) =>
+                Queries.FindCategory(Find(key), id) is Category category ? Json(category) : Results.NotFound());
+
+            api.MapGet("/banners/{id}", (string key, string id) =>
+                (Queries.FindCategory(Find(key), id) as PortalCategory)?.Banner is Banner banner ? Json(banner) : Results.NotFound());
+
+            api.MapGet("/listings", (HttpRequest request, string key, string category, string sort, double? lat, double? lng, int skip, int take) =>
+                Json(Queries.ListingList(Find(key), category, request.Query.Where(q => q.Key.StartsWith("filter.")).ToDictionary(q => q.Key.Substring(7), q => q.Value.ToString()),
+                    sort, lat, lng, DateTime.Now, skip, take)));
 
             api.MapGet("/listings/{id}", (string key, string id) =>
             {
@@ -81,7 +191,7 @@ namespace SytaTia.Portal
                     return Results.NotFound();
                 }
                 var rating = portal.Rating(id);
-                return Json(new { Listing = listing, RatingAverage = rating.Average, RatingCount = rating.Count });
+                return Json(new { Listing = listing, RatingAverage = rating.Average, RatingCount = rating.Count, listing.WorkingHours });
             });
 
             api.MapGet("/aroundme", (string key, double radius, double lat, double lng) =>

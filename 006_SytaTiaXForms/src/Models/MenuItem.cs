@@ -22,5 +22,8 @@ namespace SytaTia.XForms.Models
         public string Title { get; }
         public MenuItemType MenuItemType { get; }
         public bool IsEnabled { get; }
+        /// <summary>As a button on a button page.</summary>
+        public string Name => Title;
+        public string Icon => Menu.Icon;
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -24,6 +25,7 @@ namespace SytaTia.XForms.Services
             public Listing Listing { get; set; }
             public double RatingAverage { get; set; }
             public int RatingCount { get; set; }
+            public List<SytaTia.Models.Std.WorkingHours.WorkingHours> WorkingHours { get; set; }
         }
 
         /// <summary>
@@ -42,8 +44,35 @@ namespace SytaTia.XForms.Services
 
         public static Task<NativeAppSettings> GetNativeAppSettings() => Get<NativeAppSettings>("settings");
 
-        public static Task<ActivityStreamViewModel> GetActivityStream(int skip, int take)
-            => Get<ActivityStreamViewModel>($"stream?skip={skip}&take={take}");
+        /// <summary>The newest cards, of one kind (News, Event, Offer, Highlights) when type is given.</summary>
+        public static Task<ActivityStreamViewModel> GetActivityStream(int skip, int take, string type = null)
+            => Get<ActivityStreamViewModel>($"stream?skip={skip}&take={take}&type={Uri.EscapeDataString(type ?? "")}");
+
+        public static Task<Category> GetCategory(string id) => Get<Category>($"categories/{Uri.EscapeDataString(id ?? "")}");
+
+        public static Task<Banner> GetBanner(string categoryId) => Get<Banner>($"banners/{Uri.EscapeDataString(categoryId ?? "")}");
+
+        /// <summary>
+        /// A page of a category's listings, filtered by the picked filter values and sorted (name,
+        /// distance, rating); distances are measured from the device position when there is one.
+        /// </summary>
+        public static async Task<ListingListView> GetListingList(string categoryId, IEnumerable<Filter> filters, string sort, int skip, int take)
+        {
+            var here = await Geolocation.GetLastKnownLocationAsync();
+            var query = $"listings?category={Uri.EscapeDataString(categoryId ?? "")}&sort={sort}&skip={skip}&take={take}";
+            if (here != null)
+            {
+                query += FormattableString.Invariant($"&lat={here.Latitude}&lng={here.Longitude}");
+            }
+            foreach (var filter in filters ?? Enumerable.Empty<Filter>())
+            {
+                if (!string.IsNullOrEmpty(filter.Selected))
+                {
+                    query += $"&filter.{Uri.EscapeDataString(filter.Name)}={Uri.EscapeDataString(filter.Selected)}";
+                }
+            }
+            return await Get<ListingListView>(query);
+        }
 
         public static Task<ListingResult> GetListing(string id) => Get<ListingResult>($"listings/{Uri.EscapeDataString(id)}");
 

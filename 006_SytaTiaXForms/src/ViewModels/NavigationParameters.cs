@@ -26,4 +26,11 @@ namespace SytaTia.XForms.ViewModels
         public ListType ListType { get; set; }
         public string ItemType { get; set; }
     }
+
+    /// <summary>The page a web view shows.</summary>
+    public class WebViewViewModelNavigationParameter
+    {
+        public string Url { get; set; }
+        public string Title { get; set; }
+    }
 }

@@ -8,22 +8,6 @@ namespace SytaTia.XForms.ViewModels
     {
     }
 
-    /// <summary>A button menu entry's grouped buttons.</summary>
-    public class ButtonViewModel : ViewModelBase
-    {
-    }
-
-    /// <summary>A listing menu entry's sub-categories.</summary>
-    public class CategoryViewModel : ViewModelBase
-    {
-    }
-
-    /// <summary>A category's listings, or its latest cards.</summary>
-    public class ListingListViewModel : ViewModelBase
-    {
-        public System.Windows.Input.ICommand ItemAppearingCommand => new Xamarin.Forms.Command(() => { }, () => false);
-    }
-
     /// <summary>A content page (page, imprint, contact).</summary>
     public class PageViewModel : ViewModelBase
     {

@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
+using SytaTia.Models.Std.Types;
 using SytaTia.Models.Std.ViewModels;
+using SytaTia.XForms.Models;
+using SytaTia.XForms.Models.Enums;
 using SytaTia.XForms.Services;
 
 namespace SytaTia.XForms.ViewModels
@@ -37,6 +41,73 @@ namespace SytaTia.XForms.ViewModels
             var name = ((MemberExpression)property.Body).Member.Name;
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
         }
+
+        /// <summary>
+        /// Opens a menu or button entry's screen, as the Detail's new first page (root) or on top;
+        /// a disabled entry does nothing. A listing entry whose category has sub-categories shows
+        /// them, else the category's listings.
+        /// </summary>
+        protected async Task OpenMenuItemAsync(MenuItem item, bool root)
+        {
+            if (item == null || !item.IsEnabled)
+            {
+                return;
+            }
+            Func<Type, object, Task> open = root ? (Func<Type, object, Task>)NavigationService.NavigateToRootAsync : NavigationService.NavigateToAsync;
+            var menu = item.Menu;
+            switch (item.MenuItemType)
+            {
+                case MenuItemType.Home:
+                    await open(typeof(LatestListViewModel), null);
+                    break;
+                case MenuItemType.ButtonMenu:
+                    await open(typeof(ButtonViewModel), menu);
+                    break;
+                case MenuItemType.Listing:
+                    var category = await ApiClient.GetCategory(menu.ItemId);
+                    if (category?.Children?.Count > 0)
+                    {
+                        await open(typeof(CategoryViewModel), category);
+                    }
+                    else
+                    {
+                        await open(typeof(ListingListViewModel), new ListingListViewModelNavigationParameter { CategoryId = menu.ItemId, CategoryTitle = menu.Title, ListType = ListType.Listing });
+                    }
+                    break;
+                case MenuItemType.Highlights:
+                case MenuItemType.News:
+                case MenuItemType.Events:
+                case MenuItemType.Offer:
+                    await open(typeof(ListingListViewModel), new ListingListViewModelNavigationParameter
+                    {
+                        CategoryId = menu.ItemId,
+                        CategoryTitle = menu.Title,
+                        ListType = ListType.Latest,
+                        ItemType = CardTypes[item.MenuItemType]
+                    });
+                    break;
+                case MenuItemType.Page:
+                case MenuItemType.Imprint:
+                case MenuItemType.Contact:
+                    await open(typeof(PageViewModel), menu);
+                    break;
+                case MenuItemType.Search:
+                    await open(typeof(SearchViewModel), null);
+                    break;
+                default:
+                    await open(typeof(BlankViewModel), null);
+                    break;
+            }
+        }
+
+        /// <summary>The card kind each latest-list menu entry shows.</summary>
+        static readonly Dictionary<MenuItemType, string> CardTypes = new Dictionary<MenuItemType, string>
+        {
+            { MenuItemType.Highlights, "Highlights" },
+            { MenuItemType.News, "News" },
+            { MenuItemType.Events, "Event" },
+            { MenuItemType.Offer, "Offer" },
+        };
 
         /// <summary>
         /// Opens a card of a stream or search by its kind; a kind the app does not know does

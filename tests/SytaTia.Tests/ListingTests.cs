@@ -1,0 +1,210 @@
+using System.Collections.Generic;
+using System.Linq;
+using SytaTia.Models.Std.ViewModels;
+using SytaTia.Portal;
+using SytaTia.XForms.Pages;
+using SytaTia.XForms.ViewModels;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xunit;
+using MenuItem = SytaTia.XForms.Models.MenuItem;
+
+namespace SytaTia.Tests
+{
+    [Collection("app")]
+    public class ListingTests
+    {
+        static MenuViewModel StartAndOpen(string entry)
+        {
+            Geolocation.Current = new Location(51.3320, 6.5610);
+            Ui.Boot();
+            var menu = (MenuViewModel)Ui.Main.Master.BindingContext;
+            Ui.Eventually(() => menu.MenuItems.Count > 0 && Ui.Current is HomePage);
+            menu.ItemSelectedCommand.Execute(menu.MenuItems.First(m => m.Title == entry));
+            return menu;
+        }
+
+        static T Vm<T>() => (T)Ui.Current.BindingContext;
+
+        [Fact]
+        public void Category_entry_shows_sub_categories_and_a_leaf_opens_its_listings()
+        {
+            StartAndOpen("Gastronomie");
+            Ui.Eventually(() => Ui.Current is CategoryPage);
+            var categories = Vm<CategoryViewModel>();
+            Assert.Equal(new[] { "Cafés", "Restaurants" }, categories.SelectedNodes.Select(n => n.Name));
+
+            Ui.Tap(Ui.Current.FindByName<ListView>("ListingList") ?? Ui.Find<ListView>(Ui.Current), 0);
+            Ui.Eventually(() => Ui.Current is ListingListPage && Vm<ListingListViewModel>().Listings.Count == 2);
+            Assert.Equal("Cafés", Vm<ListingListViewModel>().CategoryTitle);
+        }
+
+        [Fact]
+        public void Listing_list_filters_sorts_pages_and_shows_its_pins_on_the_map()
+        {
+            StartAndOpen("Einkaufen");
+            Ui.Eventually(() => Ui.Current is ListingListPage && Vm<ListingListViewModel>().Listings.Count == 20);
+            var list = Vm<ListingListViewModel>();
+            Assert.Equal("Hofladen Gartenweg", list.Listings[0].Name);
+
+            var rows = Ui.Current.FindByName<ListView>("ListingList");
+            Ui.Show(rows, 19);
+            Ui.Eventually(() => list.Listings.Count == 23);
+            Assert.False(list.ItemAppearingCommand.CanExecute(list.Listings.Last()));
+
+            list.Filter.First(f => f.Name == "Ort").Selected = "Musterdorf";
+            list.LoadFilterCommand.Execute(null);
+            Ui.Eventually(() => list.Listings.Count == 12 && list.Listings.All(l => l.StreetZipCity.EndsWith("Musterdorf")));
+            Assert.Equal("Musterdorf", list.Filter.First(f => f.Name == "Ort").Selected);
+
+            list.SelectedSortOption = list.SortOptions.First(o => o.Value == "Entfernung");
+            Ui.Eventually(() => list.Listings[0].Name == "Laden 02");
+            Assert.True(list.Listings.Zip(list.Listings.Skip(1), (a, b) => a.Distance <= b.Distance).All(ok => ok));
+
+            list.ClearFilterCommand.Execute(null);
+            Ui.Eventually(() => list.Listings.Count == 20 && list.Filter.All(f => f.Selected == null));
+            list.ToggleFilterCommand.Execute(null);
+            Assert.True(list.ShowFilter);
+
+            list.ShowOnMapCommand.Execute(null);
+            Ui.Eventually(() => Ui.Current is MapPage && Vm<MapViewModel>().FittedPins?.Count == 20);
+            var map = Vm<MapViewModel>();
+            map.SelectedPin = map.FittedPins.First(p => p.Label == "Hofladen Gartenweg");
+            Ui.Eventually(() => Ui.Current is ListingPage page && ((ListingViewModel)page.BindingContext).Listing?.Name == "Hofladen Gartenweg");
+        }
+
+        [Fact]
+        public void Latest_entries_show_only_their_kind_of_card()
+        {
+            StartAndOpen("Veranstaltungen");
+            Ui.Eventually(() => Ui.Current is ListingListPage && Vm<ListingListViewModel>().ActivityStreamItems.Count == 2);
+            var list = Vm<ListingListViewModel>();
+            Assert.True(list.ShowLatest);
+            Assert.False(list.ShowListings);
+            Assert.All(list.ActivityStreamItems, c => Assert.Equal("Event", c.ItemType));
+
+            var menu = (MenuViewModel)Ui.Main.Master.BindingContext;
+            menu.ItemSelectedCommand.Execute(menu.MenuItems.First(m => m.Title == "Highlights"));
+            Ui.Eventually(() => Ui.Current is ListingListPage page && ((ListingListViewModel)page.BindingContext).ActivityStreamItems.Count == 2);
+            Assert.Equal(new[] { "l1", "l3" }, Vm<ListingListViewModel>().ActivityStreamItems.Select(c => c.ItemId).OrderBy(i => i));
+        }
+
+        [Fact]
+        public void Button_menu_opens_one_group_at_a_time_and_its_buttons_open_their_screens()
+        {
+            StartAndOpen("Entdecken");
+            Ui.Eventually(() => Ui.Current is ButtonPage);
+            var buttons = Vm<ButtonViewModel>();
+            Assert.Equal(new[] { "Essen & Trinken", "Stadtleben" }, buttons.ButtonGroups.Select(g => g.Name));
+            Assert.Equal(2, buttons.ButtonGroups[0].Count);
+
+            buttons.ButtonGroups[1].HeaderSelectedCommand.Execute(null);
+            Assert.Empty(buttons.ButtonGroups[0]);
+            Assert.Same(buttons.ButtonGroups[1], buttons.ActiveBtnGroup);
+            buttons.ItemSelectedCommand.Execute(buttons.ButtonGroups[1].First(b => b.Name == "Suche"));
+            Ui.Eventually(() => Ui.Current is SearchPage);
+            Assert.Equal(2, ((NavigationPage)Ui.Main.Detail).StackDepth);
+        }
+
+        [Fact]
+        public void Listing_screen_calls_routes_shows_hours_panorama_and_map()
+        {
+            Ui.Boot();
+            Ui.Eventually(() => Ui.Current is HomePage);
+            var nav = Locator();
+            nav.NavigateToAsync(typeof(ListingViewModel), new ListingViewModelNavigationParameter { ListingId = "l3" });
+            Ui.Eventually(() => Ui.Current is ListingPage && Vm<ListingViewModel>().Listing != null);
+            var listing = Vm<ListingViewModel>();
+            Assert.Contains(listing.OpenClosed, new[] { "Geöffnet", "Geschlossen" });
+
+            listing.PhoneCallCommand.Execute(null);
+            Assert.Equal("dial 0215177777", DeviceLog.Entries.Last());
+            listing.OpenMapWithTargetCommand.Execute(null);
+            Assert.Equal("map 51.3362,6.5531 Trattoria Rhein Driving", DeviceLog.Entries.Last());
+
+            listing.OpenOpeningHoursCommand.Execute(null);
+            Ui.Eventually(() => Ui.Current is OpeningHoursPage);
+            var days = Vm<OpeningHoursViewModel>().GroupedWorkingTimes;
+            Assert.Equal(new[] { "Mittwoch", "Donnerstag", "Freitag", "Samstag", "Sonntag", "Dienstag" }.OrderBy(d => d), days.Select(d => d.Key).OrderBy(d => d));
+            Assert.Equal("Dienstag", days[0].Key);
+            Assert.Equal(new[] { 11, 17 }, days[0].Select(h => h.Start.Hours));
+
+            nav.NavigateBackAsync();
+            listing.ShowOnMapCommand.Execute(null);
+            Ui.Eventually(() => Ui.Current is MapPage && Vm<MapViewModel>().FittedPins?.Single().Label == "Trattoria Rhein");
+
+            nav.NavigateToAsync(typeof(ListingViewModel), new ListingViewModelNavigationParameter { ListingId = "l1" });
+            Ui.Eventually(() => Ui.Current is ListingPage && Vm<ListingViewModel>().Listing?.Id == "l1");
+            Vm<ListingViewModel>().OpenPanoramaCommand.Execute(null);
+            Ui.Eventually(() => Ui.Current is WebViewPage);
+            Assert.Equal("https://media.example/Public_Data/syrivan/Listing/l1/pano/index.html", Vm<WebViewViewModel>().Url);
+        }
+
+        [Fact]
+        public void Listing_without_phone_alerts_and_an_unknown_listing_ends_on_the_error_page()
+        {
+            Ui.Boot();
+            Ui.Eventually(() => Ui.Current is HomePage);
+            var nav = Locator();
+            nav.NavigateToAsync(typeof(ListingViewModel), new ListingViewModelNavigationParameter { ListingId = "l4" });
+            Ui.Eventually(() => Ui.Current is ListingPage && Vm<ListingViewModel>().Listing != null);
+            Vm<ListingViewModel>().PhoneCallCommand.Execute(null);
+            Assert.Equal("Für diesen Eintrag ist keine Telefonnummer hinterlegt.", Acr.UserDialogs.UserDialogs.Pending.Message);
+            Acr.UserDialogs.UserDialogs.Pending.Answer(true);
+
+            nav.NavigateToAsync(typeof(ListingViewModel), new ListingViewModelNavigationParameter { ListingId = "nope" });
+            Ui.Eventually(() => Ui.Current is ErrorPage);
+            Assert.Equal("Dieser Eintrag wurde nicht gefunden.", Vm<ErrorViewModel>().ErrorMessage);
+            Assert.IsType<ListingPage>(((NavigationPage)Ui.Main.Detail).Navigation.NavigationStack[1]);
+            Assert.Equal(3, ((NavigationPage)Ui.Main.Detail).StackDepth);
+        }
+
+        static SytaTia.XForms.Services.INavigationService Locator() => SytaTia.XForms.Services.Locator.Resolve<SytaTia.XForms.Services.INavigationService>();
+    }
+
+    /// <summary>The portal stand-in's query rules for listing lists and streams.</summary>
+    public class PortalQueryTests
+    {
+        static readonly PortalApp app = PortalData.Load(System.IO.Path.Combine(System.AppContext.BaseDirectory, "portal.json")).Apps[0];
+        static readonly System.DateTime tuesdayNoon = new System.DateTime(2026, 12, 15, 12, 0, 0);
+
+        [Fact]
+        public void Listing_lists_take_sub_categories_filter_sort_and_page()
+        {
+            var none = new Dictionary<string, string>();
+            var gastro = Queries.ListingList(app, "gastro", none, "name", null, null, tuesdayNoon, 0, 20);
+            Assert.Equal(new[] { "Bahnhofsbäckerei", "Café am Markt", "Trattoria Rhein" }, gastro.Items.Select(i => i.Name));
+            Assert.Equal(new[] { "Cafés", "Restaurants" }, gastro.Filter.First(f => f.Name == "Kategorie").Value);
+            Assert.True(gastro.ShowBanner);
+
+            var cafes = Queries.ListingList(app, "gastro", new Dictionary<string, string> { { "Kategorie", "Cafés" } }, "rating", 51.3362, 6.5531, tuesdayNoon, 0, 20);
+            Assert.Equal(new[] { "Café am Markt", "Bahnhofsbäckerei" }, cafes.Items.Select(i => i.Name));
+            Assert.Equal("Cafés", cafes.Filter.First(f => f.Name == "Kategorie").Selected);
+            Assert.True(cafes.Items[0].Distance > 0);
+
+            var nearest = Queries.ListingList(app, "gastro", none, "distance", 51.3362, 6.5531, tuesdayNoon, 1, 1);
+            Assert.Equal(3, nearest.Count);
+            Assert.Equal("Café am Markt", Assert.Single(nearest.Items).Name);
+            Assert.Empty(Queries.ListingList(app, "unknown", none, "name", null, null, tuesdayNoon, 0, 20).Items);
+        }
+
+        [Fact]
+        public void Opening_state_follows_the_day_and_time()
+        {
+            var open = Queries.ListingList(app, "gastro", new Dictionary<string, string>(), "name", null, null, tuesdayNoon, 0, 20);
+            Assert.True(open.Items.First(i => i.Id == "l2").IsOpen);
+            Assert.True(open.Items.First(i => i.Id == "l3").IsOpen);
+            var sundayEvening = Queries.ListingList(app, "gastro", new Dictionary<string, string>(), "name", null, null, new System.DateTime(2026, 12, 13, 16, 0, 0), 0, 20);
+            Assert.False(sundayEvening.Items.First(i => i.Id == "l2").IsOpen);
+            Assert.False(sundayEvening.Items.First(i => i.Id == "l3").IsOpen);
+        }
+
+        [Fact]
+        public void Streams_page_newest_first_and_pick_a_kind()
+        {
+            Assert.Equal(new[] { "n1", "l1" }, Queries.Stream(app, null, 0, 2).Cards.Select(c => c.ItemId));
+            Assert.Equal(new[] { "n2", "n3" }, Queries.Stream(app, "News", 1, 5).Cards.Select(c => c.ItemId));
+            Assert.All(Queries.Stream(app, "Highlights", 0, 20).Cards, c => Assert.Contains(c.ItemId, new[] { "l1", "l3" }));
+        }
+    }
+}
