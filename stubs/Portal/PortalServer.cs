@@ -25,6 +25,14 @@ namespace SytaTia.Portal
         public bool IsOpenAt(DateTime time) => WorkingHours.Any(h => h.Day == time.DayOfWeek && h.Start <= time.TimeOfDay && time.TimeOfDay < h.End);
     }
 
+    /// <summary>A booking request as it came in: the listing, its kind and what was sent.</summary>
+    public class Booking
+    {
+        public string ListingId { get; set; }
+        public string Kind { get; set; }
+        public Newtonsoft.Json.Linq.JObject Request { get; set; }
+    }
+
     /// <summary>A top category with the banner of its lists.</summary>
     public class PortalCategory : Category
     {
@@ -40,6 +48,7 @@ namespace SytaTia.Portal
         public List<CardViewModel> Cards { get; set; } = new List<CardViewModel>();
         public List<ReviewViewModel> Reviews { get; set; } = new List<ReviewViewModel>();
         public Dictionary<string, string> ReviewListing { get; set; } = new Dictionary<string, string>();
+        public List<Booking> Bookings { get; set; } = new List<Booking>();
 
         /// <summary>Average of the listing's approved reviews, 0 without any.</summary>
         public (double Average, int Count) Rating(string listingId)
@@ -152,12 +161,23 @@ namespace SytaTia.Portal
 
     public static class PortalServer
     {
+        /// <summary>The data the running portal serves and keeps what is posted in.</summary>
+        public static PortalData Data { get; private set; }
+
+        static T Body<T>(HttpRequest request)
+        {
+            using (var reader = new StreamReader(request.Body))
+            {
+                return JsonConvert.DeserializeObject<T>(reader.ReadToEndAsync().GetAwaiter().GetResult());
+            }
+        }
+
         static IResult Json(object value) => Results.Text(JsonConvert.SerializeObject(value), "application/json");
 
         /// <summary>Starts the portal on url (e.g. http://127.0.0.1:5080) with the data at dataFile.</summary>
         public static WebApplication Start(string url, string dataFile)
         {
-            var data = PortalData.Load(dataFile);
+            var data = Data = PortalData.Load(dataFile);
             var builder = WebApplication.CreateBuilder();
             builder.Logging.ClearProviders();
             var app = builder.Build();
@@ -192,6 +212,53 @@ namespace SytaTia.Portal
                 }
                 var rating = portal.Rating(id);
                 return Json(new { Listing = listing, RatingAverage = rating.Average, RatingCount = rating.Count, listing.WorkingHours });
+            });
+
+            api.MapGet("/listings/{id}/reviews", (string key, string id) =>
+            {
+                var portal = Find(key);
+                return Json(portal.Reviews.Where(r => r.IsApproved && portal.ReviewListing.TryGetValue(r.Id, out var of) && of == id).OrderByDescending(r => r.Created));
+            });
+
+            // A new review waits for approval before it is shown.
+            api.MapPost("/listings/{id}/reviews", (HttpRequest request, string key, string id) =>
+            {
+                var portal = Find(key);
+                if (portal.Listings.All(l => l.Id != id))
+                {
+                    return Results.NotFound();
+                }
+                var review = Body<ReviewViewModel>(request);
+                review.Id = Guid.NewGuid().ToString("N");
+                review.Created = DateTime.Now;
+                review.IsApproved = false;
+                review.Rating = Math.Min(5, Math.Max(1, review.Rating));
+                portal.Reviews.Add(review);
+                portal.ReviewListing[review.Id] = id;
+                return Json(review);
+            });
+
+            api.MapPost("/reviews/{id}/approve", (string key, string id) =>
+            {
+                var review = Find(key).Reviews.FirstOrDefault(r => r.Id == id);
+                if (review == null)
+                {
+                    return Results.NotFound();
+                }
+                review.IsApproved = true;
+                return Json(review);
+            });
+
+            api.MapPost("/listings/{id}/bookings/{kind}", (HttpRequest request, string key, string id, string kind) =>
+            {
+                var portal = Find(key);
+                if (portal.Listings.All(l => l.Id != id) || !new[] { "table", "room", "appointment" }.Contains(kind))
+                {
+                    return Results.NotFound();
+                }
+                var booking = new Booking { ListingId = id, Kind = kind, Request = Body<Newtonsoft.Json.Linq.JObject>(request) };
+                portal.Bookings.Add(booking);
+                return Json(booking);
             });
 
             api.MapGet("/aroundme", (string key, double radius, double lat, double lng) =>

@@ -79,6 +79,9 @@ namespace SytaTia.Tests
         /// <summary>Scrolls row index of the list into view.</summary>
         public static void Show(ListView list, int index) => list.SendCellAppearing(list.TemplatedItems[index]);
 
+        public static System.Collections.Generic.List<string> Labels(Element root)
+            => root is Label label ? new System.Collections.Generic.List<string> { label.Text } : root.LogicalChildren.SelectMany(Labels).ToList();
+
         public static T Find<T>(Element root) where T : Element
             => root.LogicalChildren.OfType<T>().FirstOrDefault() ?? root.LogicalChildren.Select(Find<T>).FirstOrDefault(found => found != null);
     }

@@ -260,6 +260,13 @@ namespace SytaTia.XForms.Pages
             times.SetBinding(Label.TextProperty, "Times");
             openingHours.Children.Add(times, 1, 2, 0, 2);
 
+            var book = new Button {
+                Text  = "Reservieren",
+                Style = AppResource<Style>("buttonPrimaryColor")
+            };
+            book.SetBinding(VisualElement.IsVisibleProperty, "ShowBooking");
+            book.SetBinding(Button.CommandProperty, "BookCommand");
+
             var links = new Controls.ActionListView();
             links.SetBinding(Controls.ActionListView.LinksProperty, "Listing.Hyperlinks");
             links.Footer = new Label();
@@ -267,7 +274,7 @@ namespace SytaTia.XForms.Pages
             var stack = new StackLayout {
                 BackgroundColor = Color.White,
                 Spacing         = 0,
-                Children        = { header, divider, review, details, openingHours, links }
+                Children        = { header, divider, review, details, openingHours, book, links }
             };
 
             Content = new ScrollView {

@@ -76,6 +76,25 @@ namespace SytaTia.XForms.Services
 
         public static Task<ListingResult> GetListing(string id) => Get<ListingResult>($"listings/{Uri.EscapeDataString(id)}");
 
+        /// <summary>
+        /// POSTs value as JSON to api/apps/{key}/{path}; a failure throws.
+        /// </summary>
+        static async Task Post(string path, object value)
+        {
+            var content = new StringContent(JsonConvert.SerializeObject(value), System.Text.Encoding.UTF8, "application/json");
+            var response = await client.PostAsync(new Uri(Config.ApiBase, $"api/apps/{Uri.EscapeDataString(Config.AppKey)}/{path}"), content).ConfigureAwait(false);
+            response.EnsureSuccessStatusCode();
+        }
+
+        /// <summary>The listing's published reviews, newest first.</summary>
+        public static async Task<List<ReviewViewModel>> GetReviews(string listingId)
+            => await Get<List<ReviewViewModel>>($"listings/{Uri.EscapeDataString(listingId)}/reviews") ?? new List<ReviewViewModel>();
+
+        public static Task PostReview(string listingId, ReviewViewModel review) => Post($"listings/{Uri.EscapeDataString(listingId)}/reviews", review);
+
+        /// <summary>Sends a booking of a kind (table, room, appointment) to the listing.</summary>
+        public static Task Book(string listingId, string kind, object booking) => Post($"listings/{Uri.EscapeDataString(listingId)}/bookings/{kind}", booking);
+
         /// <summary>The listings within radius kilometres of the device, nearest first.</summary>
         public static async Task<IEnumerable<DataTableListingItem>> AroundMe(int radius)
         {

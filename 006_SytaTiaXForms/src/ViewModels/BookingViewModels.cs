@@ -17,4 +17,10 @@ namespace SytaTia.XForms.ViewModels
         public string ListingId { get; set; }
         public string ListingName { get; set; }
     }
+
+    public class BookingTableViewModelNavigationParameter
+    {
+        public string ListingId { get; set; }
+        public string ListingName { get; set; }
+    }
 }

@@ -24,6 +24,7 @@ namespace SytaTia.XForms.ViewModels
         ListingViewDetailsVM listing;
         List<Hours> workingHours = new List<Hours>();
         string appId;
+        string booking;
 
         public ListingViewDetailsVM Listing
         {
@@ -36,6 +37,7 @@ namespace SytaTia.XForms.ViewModels
                 RaisePropertyChanged(() => ShowPano);
                 RaisePropertyChanged(() => OpenClosed);
                 RaisePropertyChanged(() => Times);
+                RaisePropertyChanged(() => ShowBooking);
             }
         }
 
@@ -62,6 +64,26 @@ namespace SytaTia.XForms.ViewModels
         public ICommand OpenMapWithTargetCommand => new Command(async () =>
             await Map.OpenAsync(Listing.Latitude, Listing.Longitude, new MapLaunchOptions { Name = Listing.Name, NavigationMode = NavigationMode.Driving }));
         public ICommand PhoneCallCommand => new Command(PhoneCall);
+        public ICommand ListReviewCommand => new Command(async () => await NavigationService.NavigateToAsync(typeof(ReviewListViewModel),
+            new ReviewListViewModelNavigationParameter { ListingId = Listing.Id, ListingName = Listing.Name }));
+
+        /// <summary>The booking the listing offers (its "Booking" property: Table, Room or Appointment).</summary>
+        public bool ShowBooking => booking == "Table" || booking == "Room" || booking == "Appointment";
+        public ICommand BookCommand => new Command(async () =>
+        {
+            switch (booking)
+            {
+                case "Table":
+                    await NavigationService.NavigateToAsync(typeof(BookingTableViewModel), new BookingTableViewModelNavigationParameter { ListingId = Listing.Id, ListingName = Listing.Name });
+                    break;
+                case "Room":
+                    await NavigationService.NavigateToAsync(typeof(BookingRoomViewModel), new BookingRoomViewModelNavigationParameter { ListingId = Listing.Id, ListingName = Listing.Name });
+                    break;
+                case "Appointment":
+                    await NavigationService.NavigateToAsync(typeof(BookingAppointmentViewModel), new BookingAppointmentViewModelNavigationParameter { ListingId = Listing.Id, ListingName = Listing.Name });
+                    break;
+            }
+        });
         public ICommand OpenOpeningHoursCommand => new Command(async () => await NavigationService.NavigateToAsync(typeof(OpeningHoursViewModel), workingHours));
 
         IEnumerable<Hours> TodaysHours(DateTime now) => workingHours.Where(h => h.Day == now.DayOfWeek).OrderBy(h => h.Start);
@@ -98,6 +120,7 @@ namespace SytaTia.XForms.ViewModels
                 return;
             }
             workingHours = result.WorkingHours ?? new List<Hours>();
+            result.Listing.Properties?.TryGetValue("Booking", out booking);
             appId = (await ApiClient.GetNativeAppSettings())?.Id;
             var details = new ListingViewDetails(result.Listing, appId, result.RatingAverage, result.RatingCount);
             Listing = new ListingViewDetailsVM
