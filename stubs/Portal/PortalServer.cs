@@ -25,6 +25,18 @@ namespace SytaTia.Portal
         public bool IsOpenAt(DateTime time) => WorkingHours.Any(h => h.Day == time.DayOfWeek && h.Start <= time.TimeOfDay && time.TimeOfDay < h.End);
     }
 
+    /// <summary>A news item of the portal, of its kind (News, Event, Offer).</summary>
+    public class PortalNews : NewsViewModel
+    {
+        public string Kind { get; set; }
+    }
+
+    public class PortalPage
+    {
+        public string Title { get; set; }
+        public string Html { get; set; }
+    }
+
     /// <summary>A booking request as it came in: the listing, its kind and what was sent.</summary>
     public class Booking
     {
@@ -49,6 +61,8 @@ namespace SytaTia.Portal
         public List<ReviewViewModel> Reviews { get; set; } = new List<ReviewViewModel>();
         public Dictionary<string, string> ReviewListing { get; set; } = new Dictionary<string, string>();
         public List<Booking> Bookings { get; set; } = new List<Booking>();
+        public List<PortalNews> News { get; set; } = new List<PortalNews>();
+        public Dictionary<string, PortalPage> Pages { get; set; } = new Dictionary<string, PortalPage>();
 
         /// <summary>Average of the listing's approved reviews, 0 without any.</summary>
         public (double Average, int Count) Rating(string listingId)
@@ -152,6 +166,25 @@ namespace SytaTia.Portal
         }
     }
 
+    public static class Search
+    {
+        /// <summary>
+        /// Listings and news holding every word of the query (any case) in their name, headline
+        /// or texts, listings first, as cards; an empty query finds nothing.
+        /// </summary>
+        public static List<CardViewModel> Find(PortalApp app, string query)
+        {
+            var words = (query ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            bool Matches(params string[] texts) => words.Length > 0 && words.All(w => texts.Any(t => t != null && t.IndexOf(w, StringComparison.CurrentCultureIgnoreCase) >= 0));
+            string Property(Listing l, string key) => l.Properties != null && l.Properties.TryGetValue(key, out var value) ? value : null;
+            return app.Listings.Where(l => Matches(l.Name, Property(l, "ShortDescription"), Property(l, "LongDescription")))
+                .Select(l => new CardViewModel { ItemType = "Listing", ItemId = l.Id, Title = l.Name, Summary = Property(l, "ShortDescription") })
+                .Concat(app.News.Where(n => Matches(n.HeadLine, n.Message)).OrderByDescending(n => n.Created)
+                    .Select(n => new CardViewModel { ItemType = n.Kind, ItemId = n.Id, ParentId = n.BelongsToId, Title = n.HeadLine, Summary = n.Message }))
+                .ToList();
+        }
+    }
+
     public class PortalData
     {
         public List<PortalApp> Apps { get; set; } = new List<PortalApp>();
@@ -213,6 +246,14 @@ namespace SytaTia.Portal
                 var rating = portal.Rating(id);
                 return Json(new { Listing = listing, RatingAverage = rating.Average, RatingCount = rating.Count, listing.WorkingHours });
             });
+
+            api.MapGet("/news/{id}", (string key, string id) =>
+                Find(key).News.FirstOrDefault(n => n.Id == id) is PortalNews news ? Json(news) : Results.NotFound());
+
+            api.MapGet("/pages/{id}", (string key, string id) =>
+                Find(key).Pages.TryGetValue(id, out var page) ? Json(page) : Results.NotFound());
+
+            api.MapGet("/search", (string key, string q) => Json(Search.Find(Find(key), q)));
 
             api.MapGet("/listings/{id}/reviews", (string key, string id) =>
             {

@@ -18,26 +18,27 @@ namespace SytaTia.Tests
     public class HeadTests
     {
         [Theory]
-        [InlineData(typeof(SytaTia.XForms.Droid.SyriVan.MainActivity), "com.syrivan.app", 13)]
-        [InlineData(typeof(SytaTia.XForms.Droid.Elnolio.MainActivity), "com.elnolio.app", 5)]
-        public void Head_starts_the_app_with_its_screen_version_store_id_link_and_topics(Type activity, string package, int menuEntries)
+        [InlineData(typeof(SytaTia.XForms.Droid.SyriVan.MainActivity), "com.syrivan.app", 13, "listing/l1", "Café am Markt")]
+        [InlineData(typeof(SytaTia.XForms.Droid.Elnolio.MainActivity), "com.elnolio.app", 5, "listing/h1", "Hotel Hafenblick")]
+        public void Head_starts_the_app_with_its_screen_version_store_id_link_and_topics(Type activity, string package, int menuEntries, string link, string linked)
         {
             CrossSettings.Current.AddOrUpdateValue("event", true);
             CrossSettings.Current.AddOrUpdateValue("promotion", false);
             Firebase.Messaging.FirebaseMessaging.Instance.SubscribeToTopic("promotion");
 
-            Ui.Launch(activity, "listing/l1");
+            Ui.Launch(activity, link);
 
             Assert.Equal(360, App.ScreenWidth);
             Assert.Equal(640, App.ScreenHeight);
             Assert.False(string.IsNullOrEmpty(App.Version));
             Assert.Equal(package, App.AppStoreId);
-            Assert.Equal("listing/l1", App.GoToDeepLink);
             var topics = Firebase.Messaging.FirebaseMessaging.Instance.Topics;
             Assert.Contains("event", topics);
             Assert.DoesNotContain("promotion", topics);
             var menu = (MenuViewModel)Ui.Main.Master.BindingContext;
             Ui.Eventually(() => menu.MenuItems.Count == menuEntries);
+            Ui.Eventually(() => Ui.Current is SytaTia.XForms.Pages.ListingPage page && ((ListingViewModel)page.BindingContext).Listing?.Name == linked);
+            Assert.Null(App.GoToDeepLink);
         }
 
         [Fact]

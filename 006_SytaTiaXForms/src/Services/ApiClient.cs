@@ -28,6 +28,13 @@ namespace SytaTia.XForms.Services
             public List<SytaTia.Models.Std.WorkingHours.WorkingHours> WorkingHours { get; set; }
         }
 
+        /// <summary>A content page of the portal.</summary>
+        public class PageResult
+        {
+            public string Title { get; set; }
+            public string Html { get; set; }
+        }
+
         /// <summary>
         /// GETs api/apps/{key}/{path}; a missing item (404) gives null, other failures throw.
         /// </summary>
@@ -85,6 +92,14 @@ namespace SytaTia.XForms.Services
             var response = await client.PostAsync(new Uri(Config.ApiBase, $"api/apps/{Uri.EscapeDataString(Config.AppKey)}/{path}"), content).ConfigureAwait(false);
             response.EnsureSuccessStatusCode();
         }
+
+        public static Task<NewsViewModel> GetNews(string id) => Get<NewsViewModel>($"news/{Uri.EscapeDataString(id ?? "")}");
+
+        public static Task<PageResult> GetPage(string id) => Get<PageResult>($"pages/{Uri.EscapeDataString(id ?? "")}");
+
+        /// <summary>Listings and news matching every word of the query, as cards.</summary>
+        public static async Task<List<CardViewModel>> Search(string query)
+            => await Get<List<CardViewModel>>($"search?q={Uri.EscapeDataString(query)}") ?? new List<CardViewModel>();
 
         /// <summary>The listing's published reviews, newest first.</summary>
         public static async Task<List<ReviewViewModel>> GetReviews(string listingId)

@@ -35,6 +35,14 @@ namespace SytaTia.XForms.Services
             Application.Current.MainPage = main;
             await viewModel.InitializeAsync(null);
             await NavigateToRootAsync(typeof(LatestListViewModel));
+
+            // The link the app was launched with opens on top of the home page, once.
+            var target = DeepLink.Parse(App.GoToDeepLink);
+            App.GoToDeepLink = null;
+            if (target != null)
+            {
+                await NavigateToAsync(target.Item1, target.Item2);
+            }
         }
 
         public Task NavigateToAsync<TViewModel>() where TViewModel : ViewModelBase
@@ -71,13 +79,32 @@ namespace SytaTia.XForms.Services
             return Task.CompletedTask;
         }
 
+        /// <summary>
+        /// Shows the page, then loads it; a page whose load fails gives way to the error page.
+        /// </summary>
         static async Task ShowAsync(Type viewModelType, object parameter, Func<Page, Task> show)
         {
             var page = (Page)Activator.CreateInstance(GetPageType(viewModelType));
             var viewModel = (ViewModelBase)Locator.Resolve(viewModelType);
             page.BindingContext = viewModel;
             await show(page);
-            await viewModel.InitializeAsync(parameter);
+            try
+            {
+                await viewModel.InitializeAsync(parameter);
+            }
+            catch (Exception ex) when (viewModelType != typeof(ErrorViewModel))
+            {
+                var message = ex is LoadException ? ex.Message : "Die Daten konnten nicht geladen werden.";
+                if (Detail?.CurrentPage == page && Detail.StackDepth > 1)
+                {
+                    await ShowAsync(typeof(ErrorViewModel), message, Detail.PushAsync);
+                    Detail.Navigation.RemovePage(page);
+                }
+                else
+                {
+                    await ShowAsync(typeof(ErrorViewModel), message, SetDetail);
+                }
+            }
         }
 
         static Type GetPageType(Type viewModelType)

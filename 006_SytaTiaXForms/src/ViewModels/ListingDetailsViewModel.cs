@@ -114,10 +114,7 @@ namespace SytaTia.XForms.ViewModels
             var result = id == null ? null : await ApiClient.GetListing(id);
             if (result?.Listing == null)
             {
-                // An unknown listing ends on the error page, which takes its place.
-                await NavigationService.NavigateToAsync(typeof(ErrorViewModel), "Dieser Eintrag wurde nicht gefunden.");
-                await NavigationService.RemoveLastFromBackStackAsync();
-                return;
+                throw new LoadException("Dieser Eintrag wurde nicht gefunden.");
             }
             workingHours = result.WorkingHours ?? new List<Hours>();
             result.Listing.Properties?.TryGetValue("Booking", out booking);

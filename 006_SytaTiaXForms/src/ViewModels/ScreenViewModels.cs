@@ -8,16 +8,6 @@ namespace SytaTia.XForms.ViewModels
     {
     }
 
-    /// <summary>A content page (page, imprint, contact).</summary>
-    public class PageViewModel : ViewModelBase
-    {
-    }
-
-    /// <summary>Search over listings and news.</summary>
-    public class SearchViewModel : ViewModelBase
-    {
-    }
-
     /// <summary>The user's private contacts.</summary>
     public class NIContactListViewModel : ViewModelBase
     {

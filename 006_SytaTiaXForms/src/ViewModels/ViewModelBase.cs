@@ -119,6 +119,14 @@ namespace SytaTia.XForms.ViewModels
             {
                 case "Listing":
                     return NavigationService.NavigateToAsync(typeof(ListingViewModel), new ListingViewModelNavigationParameter { ListingId = card.ItemId });
+                case "News":
+                case "Event":
+                case "Offer":
+                    return NavigationService.NavigateToAsync(typeof(NewsDetailsViewModel), card.ItemId);
+                case "Page":
+                    return NavigationService.NavigateToAsync(typeof(PageViewModel), card.ItemId);
+                case "Url":
+                    return NavigationService.NavigateToAsync(typeof(WebViewViewModel), new WebViewViewModelNavigationParameter { Url = card.ItemId, Title = card.Title });
                 default:
                     return Task.CompletedTask;
             }
