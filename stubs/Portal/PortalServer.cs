@@ -10,6 +10,7 @@ using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 using SytaTia.Models.Std;
+using SytaTia.Models.Std.Raffle;
 using SytaTia.Models.Std.ViewModels;
 using Xamarin.Essentials;
 
@@ -63,6 +64,7 @@ namespace SytaTia.Portal
         public List<Booking> Bookings { get; set; } = new List<Booking>();
         public List<PortalNews> News { get; set; } = new List<PortalNews>();
         public Dictionary<string, PortalPage> Pages { get; set; } = new Dictionary<string, PortalPage>();
+        public List<SytaTia.Models.Std.Raffle.Raffle> Raffles { get; set; } = new List<SytaTia.Models.Std.Raffle.Raffle>();
 
         /// <summary>Average of the listing's approved reviews, 0 without any.</summary>
         public (double Average, int Count) Rating(string listingId)
@@ -185,6 +187,35 @@ namespace SytaTia.Portal
         }
     }
 
+    /// <summary>The raffle rules: draws while it runs, from its undrawn tickets; a prize is redeemed once.</summary>
+    public static class Raffles
+    {
+        /// <summary>A ticket drawn at random, or null when the raffle is not running or has no tickets left.</summary>
+        public static TicketViewModel Draw(PortalApp app, SytaTia.Models.Std.Raffle.Raffle raffle, Random random, DateTime now)
+        {
+            var left = raffle.Tickets.Where(t => !t.Drawn).ToList();
+            if (now < raffle.Start || now > raffle.End || left.Count == 0)
+            {
+                return null;
+            }
+            var ticket = left[random.Next(left.Count)];
+            ticket.Drawn = true;
+            return new TicketViewModel(ticket, app.Settings.Id, raffle.Id, ticket.ImageId);
+        }
+
+        /// <summary>Redeems a drawn prize; false for a blank, an undrawn or an already redeemed ticket.</summary>
+        public static bool Void(SytaTia.Models.Std.Raffle.Raffle raffle, string ticketId)
+        {
+            var ticket = raffle.Tickets.FirstOrDefault(t => t.Id == ticketId);
+            if (ticket == null || !ticket.Drawn || !ticket.Prize || ticket.Voided)
+            {
+                return false;
+            }
+            ticket.Voided = true;
+            return true;
+        }
+    }
+
     public class PortalData
     {
         public List<PortalApp> Apps { get; set; } = new List<PortalApp>();
@@ -252,6 +283,36 @@ namespace SytaTia.Portal
 
             api.MapGet("/pages/{id}", (string key, string id) =>
                 Find(key).Pages.TryGetValue(id, out var page) ? Json(page) : Results.NotFound());
+
+            SytaTia.Models.Std.Raffle.Raffle Raffle(string key, string id) => Find(key).Raffles.FirstOrDefault(r => r.Id == id);
+            var random = new Random();
+
+            // The raffle without its tickets.
+            api.MapGet("/raffles/{id}", (string key, string id) =>
+            {
+                var raffle = Raffle(key, id);
+                return raffle == null ? Results.NotFound() : Json(new SytaTia.Models.Std.Raffle.Raffle
+                {
+                    Id = raffle.Id, Name = raffle.Name, Created = raffle.Created, Description = raffle.Description, LegalNotice = raffle.LegalNotice,
+                    RedeemNotice = raffle.RedeemNotice, Start = raffle.Start, End = raffle.End, Pictures = raffle.Pictures
+                });
+            });
+
+            api.MapPost("/raffles/{id}/tickets", (string key, string id) =>
+            {
+                var raffle = Raffle(key, id);
+                lock (random)
+                {
+                    var ticket = raffle == null ? null : Raffles.Draw(Find(key), raffle, random, DateTime.Now);
+                    return ticket == null ? Results.Conflict() : Json(ticket);
+                }
+            });
+
+            api.MapPost("/raffles/{id}/tickets/{ticketId}/void", (string key, string id, string ticketId) =>
+            {
+                var raffle = Raffle(key, id);
+                return raffle != null && Raffles.Void(raffle, ticketId) ? Results.Ok() : Results.Conflict();
+            });
 
             api.MapGet("/search", (string key, string q) => Json(Search.Find(Find(key), q)));
 

@@ -51,7 +51,9 @@ namespace SytaTia.Tests
         public static SytaTia.XForms.App Boot(string appKey = "APP_KEY_PLACEHOLDER")
         {
             Forms.Init(new Android.Content.Context(), null);
-            return new SytaTia.XForms.App("portal.example", appKey, "#ffb644");
+            var app = new SytaTia.XForms.App("portal.example", appKey, "#ffb644");
+            Started();
+            return app;
         }
 
         /// <summary>Starts a head as the launcher does, with an optional deep link.</summary>
@@ -62,8 +64,13 @@ namespace SytaTia.Tests
             {
                 intent.PutExtra("link", link);
             }
-            return Android.App.Activity.Launch(activity, intent);
+            var launched = Android.App.Activity.Launch(activity, intent);
+            Started();
+            return launched;
         }
+
+        /// <summary>Waits until the start has put the home page at the root of the detail.</summary>
+        static void Started() => Eventually(() => (Main.Detail as NavigationPage)?.RootPage is SytaTia.XForms.Pages.HomePage);
 
         public static SytaTia.XForms.Pages.MainPage Main => (SytaTia.XForms.Pages.MainPage)Application.Current.MainPage;
 

@@ -21,5 +21,7 @@ namespace SytaTia.Models.Std.ViewModels
         public DateTime Modified { get; set; }
         public Picture ListingDefaultHeader { get; set; }
         public List<Menu> Menu { get; set; }
+        /// <summary>The app's own pages elsewhere, e.g. on Facebook.</summary>
+        public List<SytaTia.Models.Std.Base.Hyperlink> Hyperlinks { get; set; }
     }
 }

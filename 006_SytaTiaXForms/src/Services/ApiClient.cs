@@ -6,6 +6,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using SytaTia.Models.Std;
+using SytaTia.Models.Std.Raffle;
 using SytaTia.Models.Std.ViewModels;
 using Xamarin.Essentials;
 
@@ -86,11 +87,38 @@ namespace SytaTia.XForms.Services
         /// <summary>
         /// POSTs value as JSON to api/apps/{key}/{path}; a failure throws.
         /// </summary>
-        static async Task Post(string path, object value)
+        static async Task Post(string path, object value) => (await Send(path, value)).EnsureSuccessStatusCode();
+
+        static Task<HttpResponseMessage> Send(string path, object value)
         {
             var content = new StringContent(JsonConvert.SerializeObject(value), System.Text.Encoding.UTF8, "application/json");
-            var response = await client.PostAsync(new Uri(Config.ApiBase, $"api/apps/{Uri.EscapeDataString(Config.AppKey)}/{path}"), content).ConfigureAwait(false);
+            return client.PostAsync(new Uri(Config.ApiBase, $"api/apps/{Uri.EscapeDataString(Config.AppKey)}/{path}"), content);
+        }
+
+        public static Task<Raffle> GetRaffle(string id) => Get<Raffle>($"raffles/{Uri.EscapeDataString(id ?? "")}");
+
+        /// <summary>A ticket drawn from the raffle, or null when the portal refuses (not running, none left).</summary>
+        public static async Task<TicketViewModel> DrawTicket(string raffleId)
+        {
+            var response = await Send($"raffles/{Uri.EscapeDataString(raffleId)}/tickets", null);
+            if (response.StatusCode == HttpStatusCode.Conflict)
+            {
+                return null;
+            }
             response.EnsureSuccessStatusCode();
+            return JsonConvert.DeserializeObject<TicketViewModel>(await response.Content.ReadAsStringAsync());
+        }
+
+        /// <summary>Redeems a drawn prize; false when the portal refuses (a blank, or redeemed before).</summary>
+        public static async Task<bool> VoidTicket(string raffleId, string ticketId)
+        {
+            var response = await Send($"raffles/{Uri.EscapeDataString(raffleId)}/tickets/{Uri.EscapeDataString(ticketId)}/void", null);
+            if (response.StatusCode == HttpStatusCode.Conflict)
+            {
+                return false;
+            }
+            response.EnsureSuccessStatusCode();
+            return true;
         }
 
         public static Task<NewsViewModel> GetNews(string id) => Get<NewsViewModel>($"news/{Uri.EscapeDataString(id ?? "")}");

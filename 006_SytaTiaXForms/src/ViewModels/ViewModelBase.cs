@@ -125,6 +125,8 @@ namespace SytaTia.XForms.ViewModels
                     return NavigationService.NavigateToAsync(typeof(NewsDetailsViewModel), card.ItemId);
                 case "Page":
                     return NavigationService.NavigateToAsync(typeof(PageViewModel), card.ItemId);
+                case "Raffle":
+                    return NavigationService.NavigateToAsync(typeof(RaffleDetailsViewModel), card.ItemId);
                 case "Url":
                     return NavigationService.NavigateToAsync(typeof(WebViewViewModel), new WebViewViewModelNavigationParameter { Url = card.ItemId, Title = card.Title });
                 default:
