@@ -118,9 +118,9 @@ namespace SytaTia.Tests
             Assert.Contains(listing.OpenClosed, new[] { "Geöffnet", "Geschlossen" });
 
             listing.PhoneCallCommand.Execute(null);
-            Assert.Equal("dial 0215177777", DeviceLog.Entries.Last());
+            Assert.Equal("dial 0215177777", DeviceLog.Entries.LastOrDefault());
             listing.OpenMapWithTargetCommand.Execute(null);
-            Assert.Equal("map 51.3362,6.5531 Trattoria Rhein Driving", DeviceLog.Entries.Last());
+            Assert.Equal("map 51.3362,6.5531 Trattoria Rhein Driving", DeviceLog.Entries.LastOrDefault());
 
             listing.OpenOpeningHoursCommand.Execute(null);
             Ui.Eventually(() => Ui.Current is OpeningHoursPage);

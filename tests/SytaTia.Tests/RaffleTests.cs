@@ -47,7 +47,7 @@ namespace SytaTia.Tests
                 if (drawn.NoPrize)
                 {
                     drawn.OpenFacebookCommand.Execute(null);
-                    Ui.Eventually(() => DeviceLog.Entries.Last() == "open https://facebook.example/syrivan");
+                    Ui.Eventually(() => DeviceLog.Entries.LastOrDefault() == "open https://facebook.example/syrivan");
                     Assert.False(drawn.ShowVoidButton);
                     SytaTia.XForms.Services.Locator.Resolve<SytaTia.XForms.Services.INavigationService>().NavigateBackAsync();
                     Ui.Eventually(() => Ui.Current is RaffleDetailsPage);
