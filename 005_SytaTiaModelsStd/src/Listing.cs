@@ -19,15 +19,16 @@ namespace SytaTia.Models.Std
         public Boolean IsPartner { get; set; }
 
         /// <summary>
-        /// The phone stored under Properties["Phone"], or null when there is none.
+        /// The phone stored under Properties["Phone"], or an empty string when there is none (the
+        /// dialer refuses it).
         /// </summary>
         public string GetPhoneNumber()
         {
-            if (this.Properties != null && this.Properties.TryGetValue("Phone", out var phone) && !String.IsNullOrWhiteSpace(phone))
+            if (this.Properties != null && this.Properties.TryGetValue("Phone", out var phone) && phone != null)
             {
                 return phone;
             }
-            return null;
+            return String.Empty;
         }
 
         public override string ToString()

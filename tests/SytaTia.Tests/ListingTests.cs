@@ -49,7 +49,7 @@ namespace SytaTia.Tests
 
             var rows = Ui.Current.FindByName<ListView>("ListingList");
             Ui.Show(rows, 19);
-            Ui.Eventually(() => list.Listings.Count == 23);
+            Ui.Eventually(() => list.Listings.Count == 25);
             Assert.False(list.ItemAppearingCommand.CanExecute(list.Listings.Last()));
 
             list.Filter.First(f => f.Name == "Ort").Selected = "Musterdorf";

@@ -120,7 +120,7 @@ namespace SytaTia.Tests
             Assert.Equal("0301234", back.GetPhoneNumber());
             Assert.True(back.IsPartner);
             Assert.Equal("Weg 2", back.Address.Street);
-            Assert.Null(new Listing().GetPhoneNumber());
+            Assert.Equal("", new Listing().GetPhoneNumber());
         }
 
         [Fact]

@@ -8,21 +8,6 @@ namespace SytaTia.XForms.ViewModels
     {
     }
 
-    /// <summary>The user's private contacts.</summary>
-    public class NIContactListViewModel : ViewModelBase
-    {
-    }
-
-    /// <summary>The user's routes.</summary>
-    public class NIRouteListViewModel : ViewModelBase
-    {
-    }
-
-    /// <summary>Choosing a route or contact to show around me.</summary>
-    public class NIRouteSelectionViewModel : ViewModelBase
-    {
-    }
-
     /// <summary>Push-topic switches.</summary>
     public class SettingsViewModel : ViewModelBase
     {

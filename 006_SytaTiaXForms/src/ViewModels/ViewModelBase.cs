@@ -94,6 +94,12 @@ namespace SytaTia.XForms.ViewModels
                 case MenuItemType.Search:
                     await open(typeof(SearchViewModel), null);
                     break;
+                case MenuItemType.AroundMe:
+                    await open(typeof(AroundMeViewModel), null);
+                    break;
+                case MenuItemType.Beacon:
+                    await open(typeof(BeaconViewModel), null);
+                    break;
                 default:
                     await open(typeof(BlankViewModel), null);
                     break;

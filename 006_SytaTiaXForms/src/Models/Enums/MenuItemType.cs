@@ -16,6 +16,8 @@ namespace SytaTia.XForms.Models.Enums
         Imprint,
         Contact,
         Search,
-        Offer
+        Offer,
+        AroundMe,
+        Beacon
     }
 }
