@@ -173,6 +173,11 @@ namespace Xamarin.Forms.Platform.Android
 
         internal static void Attach(Context context, Element element)
         {
+            // Shown: what the element held back for the platform (an alert, say) now runs.
+            if (element is VisualElement shown)
+            {
+                ((IVisualElementController)shown).IsPlatformEnabled = true;
+            }
             if (!(element is VisualElement visual) || renderers.ContainsKey(visual))
             {
                 return;

@@ -41,13 +41,13 @@ namespace Xamarin.Essentials
 
     public static class Launcher
     {
-        public static Task OpenAsync(string uri) => OpenAsync(new Uri(uri));
-
-        public static Task OpenAsync(Uri uri)
+        public static Task OpenAsync(string uri)
         {
-            DeviceLog.Record("open " + uri);
+            DeviceLog.Record("open " + new Uri(uri).OriginalString);
             return Task.CompletedTask;
         }
+
+        public static Task OpenAsync(Uri uri) => OpenAsync(uri.ToString());
     }
 
     public enum DistanceUnits { Kilometers, Miles }

@@ -18,7 +18,7 @@ namespace SytaTia.Tests
         {
             Ui.Boot();
             var menu = (MenuViewModel)Ui.Main.Master.BindingContext;
-            Ui.Eventually(() => menu.MenuItems.Count == 15);
+            Ui.Eventually(() => menu.MenuItems.Count == 17);
             Assert.Equal("Gastronomie", menu.MenuItems[1].Title);
 
             Ui.Eventually(() => Ui.Current is HomePage home && ((LatestListViewModel)home.BindingContext).ActivityStreamItems.Count == 10);
@@ -46,7 +46,7 @@ namespace SytaTia.Tests
         {
             Ui.Boot();
             var menu = (MenuViewModel)Ui.Main.Master.BindingContext;
-            Ui.Eventually(() => menu.MenuItems.Count == 15 && Ui.Current is HomePage);
+            Ui.Eventually(() => menu.MenuItems.Count == 17 && Ui.Current is HomePage);
 
             void Open(string title) => menu.ItemSelectedCommand.Execute(menu.MenuItems.First(m => m.Title == title));
             Open("Suche");

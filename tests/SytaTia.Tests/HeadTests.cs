@@ -18,8 +18,8 @@ namespace SytaTia.Tests
     public class HeadTests
     {
         [Theory]
-        [InlineData(typeof(SytaTia.XForms.Droid.SyriVan.MainActivity), "com.syrivan.app", 15, "listing/l1", "Café am Markt")]
-        [InlineData(typeof(SytaTia.XForms.Droid.Elnolio.MainActivity), "com.elnolio.app", 6, "listing/h1", "Hotel Hafenblick")]
+        [InlineData(typeof(SytaTia.XForms.Droid.SyriVan.MainActivity), "com.syrivan.app", 17, "listing/l1", "Café am Markt")]
+        [InlineData(typeof(SytaTia.XForms.Droid.Elnolio.MainActivity), "com.elnolio.app", 8, "listing/h1", "Hotel Hafenblick")]
         public void Head_starts_the_app_with_its_screen_version_store_id_link_and_topics(Type activity, string package, int menuEntries, string link, string linked)
         {
             CrossSettings.Current.AddOrUpdateValue("event", true);

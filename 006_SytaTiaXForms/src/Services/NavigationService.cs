@@ -15,6 +15,7 @@ namespace SytaTia.XForms.Services
         Task NavigateToRootAsync(Type viewModelType, object parameter = null);
         Task NavigateBackAsync();
         Task RemoveLastFromBackStackAsync();
+        Task PushAsync(Page page);
     }
 
     /// <summary>
@@ -58,6 +59,9 @@ namespace SytaTia.XForms.Services
         /// <summary>A menu choice: the page becomes the Detail's first page and the menu closes.</summary>
         public Task NavigateToRootAsync(Type viewModelType, object parameter = null)
             => ShowAsync(viewModelType, parameter, SetDetail);
+
+        /// <summary>Shows a page that has no view model (the scanner) on top.</summary>
+        public Task PushAsync(Page page) => Detail == null ? SetDetail(page) : Detail.PushAsync(page);
 
         public Task NavigateBackAsync() => Detail?.PopAsync() ?? Task.CompletedTask;
 

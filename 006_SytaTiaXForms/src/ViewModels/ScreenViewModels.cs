@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using SytaTia.XForms.Helpers.NI;
-
 namespace SytaTia.XForms.ViewModels
 {
     /// <summary>The blank page of a Blank menu entry.</summary>
@@ -8,9 +5,4 @@ namespace SytaTia.XForms.ViewModels
     {
     }
 
-    /// <summary>Push-topic switches.</summary>
-    public class SettingsViewModel : ViewModelBase
-    {
-        public static readonly IList<string> Topics = new[] { "promotion", "event", "local", "sport", "tourism", "traffic" };
-    }
 }

@@ -37,10 +37,9 @@ namespace SytaTia.XForms.ViewModels
         public virtual Task InitializeAsync(object navigationData) => Task.FromResult(false);
 
         protected void RaisePropertyChanged<T>(Expression<Func<T>> property)
-        {
-            var name = ((MemberExpression)property.Body).Member.Name;
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
-        }
+            => RaisePropertyChanged(((MemberExpression)property.Body).Member.Name);
+
+        protected void RaisePropertyChanged(string name) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
 
         /// <summary>
         /// Opens a menu or button entry's screen, as the Detail's new first page (root) or on top;
@@ -99,6 +98,12 @@ namespace SytaTia.XForms.ViewModels
                     break;
                 case MenuItemType.Beacon:
                     await open(typeof(BeaconViewModel), null);
+                    break;
+                case MenuItemType.Settings:
+                    await open(typeof(SettingsViewModel), null);
+                    break;
+                case MenuItemType.Scanner:
+                    await NavigationService.PushAsync(new Pages.QRCodeScannerPage());
                     break;
                 default:
                     await open(typeof(BlankViewModel), null);

@@ -18,6 +18,8 @@ namespace SytaTia.XForms.Models.Enums
         Search,
         Offer,
         AroundMe,
-        Beacon
+        Beacon,
+        Settings,
+        Scanner
     }
 }
