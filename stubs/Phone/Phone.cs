@@ -212,6 +212,11 @@ namespace SytaTia.Phone
                     lines.Add($"<{fields.Count}> {switchCell.Text}: {(switchCell.On ? "an" : "aus")}");
                     toggles[fields.Count] = switchCell;
                     return;
+                case EntryCell entryCell:
+                    fields.Add(null);
+                    entries[fields.Count] = entryCell;
+                    lines.Add($"<{fields.Count}> {entryCell.Label ?? entryCell.Placeholder}: {entryCell.Text}");
+                    return;
                 case TextCell textCell:
                     text = string.Join(" · ", new[] { textCell.Text, textCell.Detail }.Where(t => !string.IsNullOrWhiteSpace(t)));
                     if (textCell.Command != null) tap = () => textCell.Command.Execute(textCell.CommandParameter);
@@ -233,6 +238,7 @@ namespace SytaTia.Phone
         }
 
         readonly Dictionary<int, SwitchCell> toggles = new Dictionary<int, SwitchCell>();
+        readonly Dictionary<int, EntryCell> entries = new Dictionary<int, EntryCell>();
 
         void WalkMap(Xamarin.Forms.Maps.Map map)
         {
@@ -263,6 +269,11 @@ namespace SytaTia.Phone
 
         public bool Type(int field, string text)
         {
+            if (entries.TryGetValue(field, out var entry))
+            {
+                entry.Text = text;
+                return true;
+            }
             switch (fields.ElementAtOrDefault(field - 1))
             {
                 case InputView input:

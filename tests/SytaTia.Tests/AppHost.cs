@@ -89,6 +89,9 @@ namespace SytaTia.Tests
         public static System.Collections.Generic.List<string> Labels(Element root)
             => root is Label label ? new System.Collections.Generic.List<string> { label.Text } : root.LogicalChildren.SelectMany(Labels).ToList();
 
+        public static System.Collections.Generic.IEnumerable<T> FindAll<T>(Element root) where T : Element
+            => root.LogicalChildren.OfType<T>().Concat(root.LogicalChildren.SelectMany(FindAll<T>));
+
         public static T Find<T>(Element root) where T : Element
             => root.LogicalChildren.OfType<T>().FirstOrDefault() ?? root.LogicalChildren.Select(Find<T>).FirstOrDefault(found => found != null);
     }

@@ -130,6 +130,15 @@ namespace SytaTia.Tests
             Assert.Equal(new[] { 11, 17 }, days[0].Select(h => h.Start.Hours));
 
             nav.NavigateBackAsync();
+            var details = (ListingDetailsPage)((TabbedPage)Ui.Current).Children[0];
+            var caption = Ui.FindAll<Label>(details).Single(l => l.Text == "Adresse");
+            caption.GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(caption);
+            Ui.Eventually(() => DeviceLog.Entries.LastOrDefault() == "map 51.3362,6.5531 Trattoria Rhein None");
+            var info = Ui.FindAll<SytaTia.XForms.Controls.HtmlLabel>(details).Single();
+            info.GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(info);
+            Ui.Eventually(() => Ui.Main.Navigation.ModalStack.LastOrDefault() is ListingInfoView);
+            Assert.Contains("Mehr über Trattoria Rhein", Ui.Labels(Ui.Main.Navigation.ModalStack.Last()).Single());
+            Ui.Main.Navigation.PopModalAsync();
             listing.ShowOnMapCommand.Execute(null);
             Ui.Eventually(() => Ui.Current is MapPage && Vm<MapViewModel>().FittedPins?.Single().Label == "Trattoria Rhein");
 

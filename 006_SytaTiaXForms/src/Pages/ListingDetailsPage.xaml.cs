@@ -191,12 +191,17 @@ namespace SytaTia.XForms.Pages
             address.GestureRecognizers.Add(TapCommand("ShowOnMapCommand"));
             details.Children.Add(address, 1, 1);
 
-            details.Children.Add(new Label {
+            var addressCaption = new Label {
                 Text                  = "Adresse",
                 VerticalTextAlignment = TextAlignment.Start,
                 FontSize              = 11,
                 TextColor             = Color.Gray
-            }, 1, 2);
+            };
+            // The caption opens the address in the phone's maps app.
+            var locationTap = new TapGestureRecognizer();
+            locationTap.Tapped += OnLocationTapped;
+            addressCaption.GestureRecognizers.Add(locationTap);
+            details.Children.Add(addressCaption, 1, 2);
 
             var directions = IconCell("md-directions");
             directions.GestureRecognizers.Add(TapCommand("OpenMapWithTargetCommand"));
