@@ -399,6 +399,8 @@ namespace SytaTia.Phone
                 Environment.SetEnvironmentVariable("SYTATIA_API", url);
             }
             Xamarin.Essentials.Geolocation.Current = new Xamarin.Essentials.Location(51.3320, 6.5610);
+            // A German phone.
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 
             var assembly = Assembly.Load("SytaTia.XForms.Droid." + head);
             var intent = new Android.Content.Intent();
