@@ -72,6 +72,18 @@ namespace SytaTia.Tests
         /// <summary>Waits until the start has put the home page at the root of the detail.</summary>
         static void Started() => Eventually(() => (Main.Detail as NavigationPage)?.RootPage is SytaTia.XForms.Pages.HomePage);
 
+        /// <summary>The view model of the page on screen.</summary>
+        public static T Vm<T>() => (T)Current.BindingContext;
+
+        /// <summary>Waits for the dialog, answers it and returns its message.</summary>
+        public static string Answer(bool ok = true)
+        {
+            Eventually(() => Acr.UserDialogs.UserDialogs.Pending != null);
+            var dialog = Acr.UserDialogs.UserDialogs.Pending;
+            dialog.Answer(ok);
+            return dialog.Message;
+        }
+
         public static SytaTia.XForms.Pages.MainPage Main => (SytaTia.XForms.Pages.MainPage)Application.Current.MainPage;
 
         public static Page Current => (Main.Detail as NavigationPage)?.CurrentPage;

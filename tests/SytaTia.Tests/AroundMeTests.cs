@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using Acr.UserDialogs;
 using SytaTia.Models.Std;
 using SytaTia.XForms.Controls;
 using SytaTia.XForms.Pages;
@@ -17,8 +16,6 @@ namespace SytaTia.Tests
     [Collection("app")]
     public class AroundMeTests
     {
-        static T Vm<T>() => (T)Ui.Current.BindingContext;
-
         static INavigationService Nav => Locator.Resolve<INavigationService>();
 
         static void Open(Type viewModel, object parameter = null)
@@ -28,19 +25,11 @@ namespace SytaTia.Tests
             Ui.Eventually(() => ((NavigationPage)Ui.Main.Detail).StackDepth == depth + 1);
         }
 
-        static string Answer()
-        {
-            Ui.Eventually(() => UserDialogs.Pending != null);
-            var dialog = UserDialogs.Pending;
-            dialog.Answer(true);
-            return dialog.Message;
-        }
-
         /// <summary>Saves a contact through its page, as the user does.</summary>
         static Listing AddContact(string name, string street, string zip, string city, string phone, bool partner)
         {
             Open(typeof(NIContactViewModel));
-            var contact = Vm<NIContactViewModel>();
+            var contact = Ui.Vm<NIContactViewModel>();
             (contact.Name, contact.Street, contact.Zip, contact.City, contact.Phone, contact.EmergencyContact) = (name, street, zip, city, phone, partner);
             var page = Ui.Current;
             contact.SaveCommand.Execute(null);
@@ -54,7 +43,7 @@ namespace SytaTia.Tests
             {
                 Open(typeof(NIContactListViewModel));
             }
-            return Vm<NIContactListViewModel>();
+            return Ui.Vm<NIContactListViewModel>();
         }
 
         /// <summary>Starts with no contacts and no routes.</summary>
@@ -66,18 +55,18 @@ namespace SytaTia.Tests
             {
                 Open(typeof(NIContactViewModel), contact.Id);
                 var page = Ui.Current;
-                Vm<NIContactViewModel>().DeleteCommand.Execute(null);
+                Ui.Vm<NIContactViewModel>().DeleteCommand.Execute(null);
                 Ui.Eventually(() => Ui.Current != page);
             }
             Open(typeof(NIRouteListViewModel));
-            foreach (var route in Vm<NIRouteListViewModel>().Routes.ToList())
+            foreach (var route in Ui.Vm<NIRouteListViewModel>().Routes.ToList())
             {
                 Open(typeof(NIRouteViewModel), route.Id);
                 var page = Ui.Current;
-                Vm<NIRouteViewModel>().DeleteByIdCommand.Execute(null);
+                Ui.Vm<NIRouteViewModel>().DeleteByIdCommand.Execute(null);
                 Ui.Eventually(() => Ui.Current != page);
             }
-            Assert.Empty(Vm<NIRouteListViewModel>().Routes);
+            Assert.Empty(Ui.Vm<NIRouteListViewModel>().Routes);
         }
 
         [Fact]
@@ -88,11 +77,11 @@ namespace SytaTia.Tests
             Assert.Empty(list.Listings);
             list.OpenNewContactCommand.Execute(null);
             Ui.Eventually(() => Ui.Current is NIContactPage);
-            var contact = Vm<NIContactViewModel>();
+            var contact = Ui.Vm<NIContactViewModel>();
             Assert.False(contact.EnableDelete);
             (contact.Name, contact.Street, contact.Zip, contact.City) = ("Oma", "Nirgendwo 1", "99999", "Nirgendwo");
             contact.SaveCommand.Execute(null);
-            Assert.Equal("Die Adresse wurde nicht gefunden. Bitte prüfe Straße, PLZ und Stadt.", Answer());
+            Assert.Equal("Die Adresse wurde nicht gefunden. Bitte prüfe Straße, PLZ und Stadt.", Ui.Answer());
             Assert.IsType<NIContactPage>(Ui.Current);
 
             (contact.Street, contact.Zip, contact.City, contact.Phone) = ("Gartenweg 7", "12346", "Musterdorf", "0215 1234");
@@ -103,12 +92,12 @@ namespace SytaTia.Tests
             Assert.Contains("\"Oma\"", File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("HOME"), "Documents", "local_contacts")));
 
             list.OpenExistingContactCommand.Execute(saved);
-            Ui.Eventually(() => Ui.Current is NIContactPage && Vm<NIContactViewModel>().Name == "Oma");
-            var edit = Vm<NIContactViewModel>();
+            Ui.Eventually(() => Ui.Current is NIContactPage && Ui.Vm<NIContactViewModel>().Name == "Oma");
+            var edit = Ui.Vm<NIContactViewModel>();
             Assert.True(edit.EnableDelete);
             edit.Street = "Unbekannt 5";
             edit.SaveCommand.Execute(null);
-            Answer();
+            Ui.Answer();
             Assert.Equal("Gartenweg 7", list.Listings.Single().Address.Street);
 
             (edit.Name, edit.Street) = ("Omi", "Gartenweg 7");
@@ -117,8 +106,8 @@ namespace SytaTia.Tests
             Assert.Equal(saved.Id, list.Listings.Single().Id);
 
             list.OpenExistingContactCommand.Execute(list.Listings[0]);
-            Ui.Eventually(() => Ui.Current is NIContactPage && Vm<NIContactViewModel>().EnableDelete);
-            Vm<NIContactViewModel>().DeleteCommand.Execute(null);
+            Ui.Eventually(() => Ui.Current is NIContactPage && Ui.Vm<NIContactViewModel>().EnableDelete);
+            Ui.Vm<NIContactViewModel>().DeleteCommand.Execute(null);
             Ui.Eventually(() => Ui.Current is NIContactListPage && list.Listings.Count == 0);
         }
 
@@ -130,10 +119,10 @@ namespace SytaTia.Tests
             var b = AddContact("Bert", "Rheinstraße 5", "12345", "Musterstadt", "2", false);
 
             Open(typeof(NIRouteListViewModel));
-            var routes = Vm<NIRouteListViewModel>();
+            var routes = Ui.Vm<NIRouteListViewModel>();
             routes.OpenRouteCommand.Execute(null);
             Ui.Eventually(() => Ui.Current is NIRoutePage);
-            var route = Vm<NIRouteViewModel>();
+            var route = Ui.Vm<NIRouteViewModel>();
             Assert.False(route.ShowDeleteBtn);
             route.Name = "Runde";
             foreach (var stop in new[] { b, a, b })
@@ -148,8 +137,8 @@ namespace SytaTia.Tests
             Ui.Eventually(() => Ui.Current is NIRouteListPage && routes.Routes.Count == 1);
 
             routes.OpenExistingContactCommand.Execute(routes.Routes[0]);
-            Ui.Eventually(() => Ui.Current is NIRoutePage && Vm<NIRouteViewModel>().Waypoints.Count == 3);
-            var edit = Vm<NIRouteViewModel>();
+            Ui.Eventually(() => Ui.Current is NIRoutePage && Ui.Vm<NIRouteViewModel>().Waypoints.Count == 3);
+            var edit = Ui.Vm<NIRouteViewModel>();
             Assert.Equal(new[] { "Bert", "Bert", "Anna" }, edit.Waypoints.Select(w => w.Name));
             Assert.True(edit.ShowDeleteBtn);
             edit.Name = "Abendrunde";
@@ -157,8 +146,8 @@ namespace SytaTia.Tests
             Ui.Eventually(() => Ui.Current is NIRouteListPage && routes.Routes.Single().Name == "Abendrunde");
 
             routes.OpenExistingContactCommand.Execute(routes.Routes[0]);
-            Ui.Eventually(() => Ui.Current is NIRoutePage && Vm<NIRouteViewModel>().ShowDeleteBtn);
-            Vm<NIRouteViewModel>().DeleteByIdCommand.Execute(null);
+            Ui.Eventually(() => Ui.Current is NIRoutePage && Ui.Vm<NIRouteViewModel>().ShowDeleteBtn);
+            Ui.Vm<NIRouteViewModel>().DeleteByIdCommand.Execute(null);
             Ui.Eventually(() => Ui.Current is NIRouteListPage && routes.Routes.Count == 0);
         }
 
@@ -170,7 +159,7 @@ namespace SytaTia.Tests
             var b = AddContact("Bert", "Rheinstraße 5", "12345", "Musterstadt", "0302", false);
             AddContact("Cem", "Am Hafen 3", "20457", "Hamburg", "0303", false);
             Open(typeof(NIRouteViewModel));
-            var route = Vm<NIRouteViewModel>();
+            var route = Ui.Vm<NIRouteViewModel>();
             route.Name = "Runde";
             route.SelectedItem = route.Listings.Single(l => l.Id == b.Id);
             route.SelectedItem = route.Listings.Single(l => l.Id == a.Id);
@@ -186,7 +175,7 @@ namespace SytaTia.Tests
 
             ((AroundMePage)Ui.Current).FindByName<Plugin.Iconize.IconButton>("BtnShowRoute").SendClicked();
             Ui.Eventually(() => Ui.Current is NIRouteSelectionPage);
-            var selection = Vm<NIRouteSelectionViewModel>();
+            var selection = Ui.Vm<NIRouteSelectionViewModel>();
             Assert.Equal(new[] { "Routen", "Kontakte" }, selection.RouteAndContactsList.Select(g => g.Heading));
             selection.SelectRouteCommand.Execute(selection.RouteAndContactsList[0].Single());
             Ui.Eventually(() => Ui.Current is AroundMePage page && Ui.Find<FittedMap>(page).FittedPins?.Count() == 2);
@@ -208,7 +197,7 @@ namespace SytaTia.Tests
             var around = (AroundMePage)Ui.Current;
             var call = around.FindByName<Plugin.Iconize.IconButton>("BtnCall");
             call.SendClicked();
-            Assert.Equal("Möchtest du welche anlegen?", Answer());
+            Assert.Equal("Möchtest du welche anlegen?", Ui.Answer());
             Ui.Eventually(() => Ui.Current is NIContactListPage);
             var anna = AddContact("Anna", "Marktplatz 1", "12345", "Musterstadt", "0301", true);
             AddContact("Bert", "Rheinstraße 5", "12345", "Musterstadt", "", true);
@@ -220,7 +209,7 @@ namespace SytaTia.Tests
             Ui.Eventually(() => buttons.Children.OfType<Button>().Count(x => x.IsVisible && !(x is Plugin.Iconize.IconButton)) == 3);
             var bert = buttons.Children.OfType<Button>().Single(x => x.Text == "Bert");
             bert.SendClicked();
-            Assert.Equal("Füge diesem Kontakt eine Telefonnummer hinzu.", Answer());
+            Assert.Equal("Füge diesem Kontakt eine Telefonnummer hinzu.", Ui.Answer());
             buttons.Children.OfType<Button>().Single(x => x.Text == "Anna").SendClicked();
             Assert.Equal("dial 0301", DeviceLog.Entries.LastOrDefault());
             call.SendClicked();

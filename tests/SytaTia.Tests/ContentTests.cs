@@ -11,8 +11,6 @@ namespace SytaTia.Tests
     [Collection("app")]
     public class ContentTests
     {
-        static T Vm<T>() => (T)Ui.Current.BindingContext;
-
         static MenuViewModel Start()
         {
             Ui.Boot();
@@ -25,14 +23,14 @@ namespace SytaTia.Tests
         public void News_card_shows_the_item_and_its_listing_name_opens_the_listing()
         {
             Start();
-            var home = Vm<LatestListViewModel>();
+            var home = Ui.Vm<LatestListViewModel>();
             home.ItemSelectedCommand.Execute(home.ActivityStreamItems.First(c => c.ItemId == "n1"));
-            Ui.Eventually(() => Ui.Current is NewsDetailsPage && Vm<NewsDetailsViewModel>().Item != null);
-            var news = Vm<NewsDetailsViewModel>().Item;
+            Ui.Eventually(() => Ui.Current is NewsDetailsPage && Ui.Vm<NewsDetailsViewModel>().Item != null);
+            var news = Ui.Vm<NewsDetailsViewModel>().Item;
             Assert.Equal(("Neuer Wochenmarkt", "Hofladen Gartenweg", "20.11.2026"), (news.HeadLine, news.BelongsToName, news.DisplayDateString));
             Assert.Single(news.Hyperlinks);
 
-            Vm<NewsDetailsViewModel>().ItemTabbedCommand.Execute(news);
+            Ui.Vm<NewsDetailsViewModel>().ItemTabbedCommand.Execute(news);
             Ui.Eventually(() => Ui.Current is ListingPage page && ((ListingViewModel)page.BindingContext).Listing?.Id == "l4");
         }
 
@@ -42,7 +40,7 @@ namespace SytaTia.Tests
             var menu = Start();
             menu.ItemSelectedCommand.Execute(menu.MenuItems.First(m => m.Title == "Suche"));
             Ui.Eventually(() => Ui.Current is SearchPage);
-            var search = Vm<SearchViewModel>();
+            var search = Ui.Vm<SearchViewModel>();
             Assert.True(search.IsResultsEmpty);
 
             search.Query = "   ";
@@ -64,14 +62,14 @@ namespace SytaTia.Tests
         {
             var menu = Start();
             menu.ItemSelectedCommand.Execute(menu.MenuItems.First(m => m.Title == "Impressum"));
-            Ui.Eventually(() => Ui.Current is PagePage && Vm<PageViewModel>().Html != null);
+            Ui.Eventually(() => Ui.Current is PagePage && Ui.Vm<PageViewModel>().Html != null);
             Assert.Equal("Impressum", Ui.Current.Title);
             Assert.Contains("Marktplatz 1", ((HtmlWebViewSource)((WebView)((ContentPage)Ui.Current).Content).Source).Html);
 
             var nav = Locator.Resolve<INavigationService>();
             nav.NavigateToAsync(typeof(PageViewModel), "missing");
             Ui.Eventually(() => Ui.Current is ErrorPage);
-            Assert.Equal("Diese Seite wurde nicht gefunden.", Vm<ErrorViewModel>().ErrorMessage);
+            Assert.Equal("Diese Seite wurde nicht gefunden.", Ui.Vm<ErrorViewModel>().ErrorMessage);
             Assert.Equal(2, ((NavigationPage)Ui.Main.Detail).StackDepth);
         }
 

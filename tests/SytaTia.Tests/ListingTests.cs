@@ -24,27 +24,25 @@ namespace SytaTia.Tests
             return menu;
         }
 
-        static T Vm<T>() => (T)Ui.Current.BindingContext;
-
         [Fact]
         public void Category_entry_shows_sub_categories_and_a_leaf_opens_its_listings()
         {
             StartAndOpen("Gastronomie");
             Ui.Eventually(() => Ui.Current is CategoryPage);
-            var categories = Vm<CategoryViewModel>();
+            var categories = Ui.Vm<CategoryViewModel>();
             Assert.Equal(new[] { "Cafés", "Restaurants" }, categories.SelectedNodes.Select(n => n.Name));
 
             Ui.Tap(Ui.Current.FindByName<ListView>("ListingList") ?? Ui.Find<ListView>(Ui.Current), 0);
-            Ui.Eventually(() => Ui.Current is ListingListPage && Vm<ListingListViewModel>().Listings.Count == 2);
-            Assert.Equal("Cafés", Vm<ListingListViewModel>().CategoryTitle);
+            Ui.Eventually(() => Ui.Current is ListingListPage && Ui.Vm<ListingListViewModel>().Listings.Count == 2);
+            Assert.Equal("Cafés", Ui.Vm<ListingListViewModel>().CategoryTitle);
         }
 
         [Fact]
         public void Listing_list_filters_sorts_pages_and_shows_its_pins_on_the_map()
         {
             StartAndOpen("Einkaufen");
-            Ui.Eventually(() => Ui.Current is ListingListPage && Vm<ListingListViewModel>().Listings.Count == 20);
-            var list = Vm<ListingListViewModel>();
+            Ui.Eventually(() => Ui.Current is ListingListPage && Ui.Vm<ListingListViewModel>().Listings.Count == 20);
+            var list = Ui.Vm<ListingListViewModel>();
             Assert.Equal("Hofladen Gartenweg", list.Listings[0].Name);
 
             var rows = Ui.Current.FindByName<ListView>("ListingList");
@@ -67,8 +65,8 @@ namespace SytaTia.Tests
             Assert.True(list.ShowFilter);
 
             list.ShowOnMapCommand.Execute(null);
-            Ui.Eventually(() => Ui.Current is MapPage && Vm<MapViewModel>().FittedPins?.Count == 20);
-            var map = Vm<MapViewModel>();
+            Ui.Eventually(() => Ui.Current is MapPage && Ui.Vm<MapViewModel>().FittedPins?.Count == 20);
+            var map = Ui.Vm<MapViewModel>();
             map.SelectedPin = map.FittedPins.First(p => p.Label == "Hofladen Gartenweg");
             Ui.Eventually(() => Ui.Current is ListingPage page && ((ListingViewModel)page.BindingContext).Listing?.Name == "Hofladen Gartenweg");
         }
@@ -77,8 +75,8 @@ namespace SytaTia.Tests
         public void Latest_entries_show_only_their_kind_of_card()
         {
             StartAndOpen("Veranstaltungen");
-            Ui.Eventually(() => Ui.Current is ListingListPage && Vm<ListingListViewModel>().ActivityStreamItems.Count == 2);
-            var list = Vm<ListingListViewModel>();
+            Ui.Eventually(() => Ui.Current is ListingListPage && Ui.Vm<ListingListViewModel>().ActivityStreamItems.Count == 2);
+            var list = Ui.Vm<ListingListViewModel>();
             Assert.True(list.ShowLatest);
             Assert.False(list.ShowListings);
             Assert.All(list.ActivityStreamItems, c => Assert.Equal("Event", c.ItemType));
@@ -86,7 +84,7 @@ namespace SytaTia.Tests
             var menu = (MenuViewModel)Ui.Main.Master.BindingContext;
             menu.ItemSelectedCommand.Execute(menu.MenuItems.First(m => m.Title == "Highlights"));
             Ui.Eventually(() => Ui.Current is ListingListPage page && ((ListingListViewModel)page.BindingContext).ActivityStreamItems.Count == 2);
-            Assert.Equal(new[] { "l1", "l3" }, Vm<ListingListViewModel>().ActivityStreamItems.Select(c => c.ItemId).OrderBy(i => i));
+            Assert.Equal(new[] { "l1", "l3" }, Ui.Vm<ListingListViewModel>().ActivityStreamItems.Select(c => c.ItemId).OrderBy(i => i));
         }
 
         [Fact]
@@ -94,7 +92,7 @@ namespace SytaTia.Tests
         {
             StartAndOpen("Entdecken");
             Ui.Eventually(() => Ui.Current is ButtonPage);
-            var buttons = Vm<ButtonViewModel>();
+            var buttons = Ui.Vm<ButtonViewModel>();
             Assert.Equal(new[] { "Essen & Trinken", "Stadtleben" }, buttons.ButtonGroups.Select(g => g.Name));
             Assert.Equal(2, buttons.ButtonGroups[0].Count);
 
@@ -113,8 +111,8 @@ namespace SytaTia.Tests
             Ui.Eventually(() => Ui.Current is HomePage);
             var nav = Locator();
             nav.NavigateToAsync(typeof(ListingViewModel), new ListingViewModelNavigationParameter { ListingId = "l3" });
-            Ui.Eventually(() => Ui.Current is ListingPage && Vm<ListingViewModel>().Listing != null);
-            var listing = Vm<ListingViewModel>();
+            Ui.Eventually(() => Ui.Current is ListingPage && Ui.Vm<ListingViewModel>().Listing != null);
+            var listing = Ui.Vm<ListingViewModel>();
             Assert.Contains(listing.OpenClosed, new[] { "Geöffnet", "Geschlossen" });
 
             listing.PhoneCallCommand.Execute(null);
@@ -124,7 +122,7 @@ namespace SytaTia.Tests
 
             listing.OpenOpeningHoursCommand.Execute(null);
             Ui.Eventually(() => Ui.Current is OpeningHoursPage);
-            var days = Vm<OpeningHoursViewModel>().GroupedWorkingTimes;
+            var days = Ui.Vm<OpeningHoursViewModel>().GroupedWorkingTimes;
             Assert.Equal(new[] { "Mittwoch", "Donnerstag", "Freitag", "Samstag", "Sonntag", "Dienstag" }.OrderBy(d => d), days.Select(d => d.Key).OrderBy(d => d));
             Assert.Equal("Dienstag", days[0].Key);
             Assert.Equal(new[] { 11, 17 }, days[0].Select(h => h.Start.Hours));
@@ -140,13 +138,13 @@ namespace SytaTia.Tests
             Assert.Contains("Mehr über Trattoria Rhein", Ui.Labels(Ui.Main.Navigation.ModalStack.Last()).Single());
             Ui.Main.Navigation.PopModalAsync();
             listing.ShowOnMapCommand.Execute(null);
-            Ui.Eventually(() => Ui.Current is MapPage && Vm<MapViewModel>().FittedPins?.Single().Label == "Trattoria Rhein");
+            Ui.Eventually(() => Ui.Current is MapPage && Ui.Vm<MapViewModel>().FittedPins?.Single().Label == "Trattoria Rhein");
 
             nav.NavigateToAsync(typeof(ListingViewModel), new ListingViewModelNavigationParameter { ListingId = "l1" });
-            Ui.Eventually(() => Ui.Current is ListingPage && Vm<ListingViewModel>().Listing?.Id == "l1");
-            Vm<ListingViewModel>().OpenPanoramaCommand.Execute(null);
+            Ui.Eventually(() => Ui.Current is ListingPage && Ui.Vm<ListingViewModel>().Listing?.Id == "l1");
+            Ui.Vm<ListingViewModel>().OpenPanoramaCommand.Execute(null);
             Ui.Eventually(() => Ui.Current is WebViewPage);
-            Assert.Equal("https://media.example/Public_Data/syrivan/Listing/l1/pano/index.html", Vm<WebViewViewModel>().Url);
+            Assert.Equal("https://media.example/Public_Data/syrivan/Listing/l1/pano/index.html", Ui.Vm<WebViewViewModel>().Url);
         }
 
         [Fact]
@@ -156,14 +154,13 @@ namespace SytaTia.Tests
             Ui.Eventually(() => Ui.Current is HomePage);
             var nav = Locator();
             nav.NavigateToAsync(typeof(ListingViewModel), new ListingViewModelNavigationParameter { ListingId = "l4" });
-            Ui.Eventually(() => Ui.Current is ListingPage && Vm<ListingViewModel>().Listing != null);
-            Vm<ListingViewModel>().PhoneCallCommand.Execute(null);
-            Assert.Equal("Für diesen Eintrag ist keine Telefonnummer hinterlegt.", Acr.UserDialogs.UserDialogs.Pending.Message);
-            Acr.UserDialogs.UserDialogs.Pending.Answer(true);
+            Ui.Eventually(() => Ui.Current is ListingPage && Ui.Vm<ListingViewModel>().Listing != null);
+            Ui.Vm<ListingViewModel>().PhoneCallCommand.Execute(null);
+            Assert.Equal("Für diesen Eintrag ist keine Telefonnummer hinterlegt.", Ui.Answer());
 
             nav.NavigateToAsync(typeof(ListingViewModel), new ListingViewModelNavigationParameter { ListingId = "nope" });
             Ui.Eventually(() => Ui.Current is ErrorPage);
-            Assert.Equal("Dieser Eintrag wurde nicht gefunden.", Vm<ErrorViewModel>().ErrorMessage);
+            Assert.Equal("Dieser Eintrag wurde nicht gefunden.", Ui.Vm<ErrorViewModel>().ErrorMessage);
             Assert.IsType<ListingPage>(((NavigationPage)Ui.Main.Detail).Navigation.NavigationStack[1]);
             Assert.Equal(3, ((NavigationPage)Ui.Main.Detail).StackDepth);
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Acr.UserDialogs;
 using SytaTia.Portal;
 using SytaTia.XForms.Pages;
 using SytaTia.XForms.ViewModels;
@@ -12,28 +11,15 @@ namespace SytaTia.Tests
     [Collection("app")]
     public class RaffleTests
     {
-        static T Vm<T>() => (T)Ui.Current.BindingContext;
-
-        static void Answer(bool ok, string expected = null)
-        {
-            Ui.Eventually(() => UserDialogs.Pending != null);
-            var dialog = UserDialogs.Pending;
-            dialog.Answer(ok);
-            if (expected != null)
-            {
-                Assert.Equal(expected, dialog.Message);
-            }
-        }
-
         [Fact]
         public void Raffle_card_draws_tickets_until_a_prize_which_is_redeemed_once()
         {
             Ui.Boot();
             Ui.Eventually(() => Ui.Current is HomePage home && ((LatestListViewModel)home.BindingContext).ActivityStreamItems.Count > 0);
-            var home = Vm<LatestListViewModel>();
+            var home = Ui.Vm<LatestListViewModel>();
             home.ItemSelectedCommand.Execute(home.ActivityStreamItems.First(c => c.ItemType == "Raffle"));
-            Ui.Eventually(() => Ui.Current is RaffleDetailsPage && Vm<RaffleDetailsViewModel>().Raffle != null);
-            var raffle = Vm<RaffleDetailsViewModel>();
+            Ui.Eventually(() => Ui.Current is RaffleDetailsPage && Ui.Vm<RaffleDetailsViewModel>().Raffle != null);
+            var raffle = Ui.Vm<RaffleDetailsViewModel>();
             Assert.Equal("Adventsgewinnspiel", raffle.Raffle.Name);
             Assert.Equal("Einzulösen bis 31.12. an der Kasse.", raffle.Raffle.RedeemNotice);
 
@@ -42,7 +28,7 @@ namespace SytaTia.Tests
             {
                 raffle.GetRaffleTicketCommand.Execute(null);
                 Ui.Eventually(() => Ui.Current is RaffleDrawTicketPage page && ((RaffleDrawTicketViewModel)page.BindingContext).Ticket != null);
-                drawn = Vm<RaffleDrawTicketViewModel>();
+                drawn = Ui.Vm<RaffleDrawTicketViewModel>();
                 Assert.Equal(!drawn.Ticket.Prize, drawn.NoPrize);
                 if (drawn.NoPrize)
                 {
@@ -57,16 +43,16 @@ namespace SytaTia.Tests
 
             Assert.True(drawn.ShowVoidButton);
             drawn.VoidTicketCommand.Execute(null);
-            Answer(false);
+            Ui.Answer(false);
             Assert.True(drawn.ShowVoidButton);
             drawn.VoidTicketCommand.Execute(null);
-            Answer(true);
+            Ui.Answer();
             Ui.Eventually(() => drawn.AlreadyRedeemed);
             Assert.False(drawn.ShowVoidButton);
             Assert.True(PortalServer.Data.Apps[0].Raffles[0].Tickets.First(t => t.Id == drawn.Ticket.Id).Voided);
 
             drawn.VoidTicketCommand.Execute(null);
-            Answer(true, "Dieses Los kann nicht eingelöst werden.");
+            Assert.Equal("Dieses Los kann nicht eingelöst werden.", Ui.Answer());
         }
     }
 

@@ -1,5 +1,4 @@
 using System.Linq;
-using Acr.UserDialogs;
 using SytaTia.Portal;
 using SytaTia.XForms.Pages;
 using SytaTia.XForms.ViewModels;
@@ -11,33 +10,22 @@ namespace SytaTia.Tests
     [Collection("app")]
     public class ReviewBookingTests
     {
-        static T Vm<T>() => (T)Ui.Current.BindingContext;
-
         static ListingViewModel OpenListing(string id)
         {
             Ui.Boot();
             Ui.Eventually(() => Ui.Current is HomePage);
             SytaTia.XForms.Services.Locator.Resolve<SytaTia.XForms.Services.INavigationService>()
                 .NavigateToAsync(typeof(ListingViewModel), new ListingViewModelNavigationParameter { ListingId = id });
-            Ui.Eventually(() => Ui.Current is ListingPage && Vm<ListingViewModel>().Listing != null);
-            return Vm<ListingViewModel>();
-        }
-
-        /// <summary>Answers the alert on screen and returns its message.</summary>
-        static string Alert()
-        {
-            Ui.Eventually(() => UserDialogs.Pending != null);
-            var dialog = UserDialogs.Pending;
-            dialog.Answer(true);
-            return dialog.Message;
+            Ui.Eventually(() => Ui.Current is ListingPage && Ui.Vm<ListingViewModel>().Listing != null);
+            return Ui.Vm<ListingViewModel>();
         }
 
         [Fact]
         public void Reviews_list_the_approved_ones_and_a_written_review_waits_for_approval()
         {
             OpenListing("l1").ListReviewCommand.Execute(null);
-            Ui.Eventually(() => Ui.Current is ReviewListPage && Vm<ReviewListViewModel>().List.Count == 2);
-            var reviews = Vm<ReviewListViewModel>();
+            Ui.Eventually(() => Ui.Current is ReviewListPage && Ui.Vm<ReviewListViewModel>().List.Count == 2);
+            var reviews = Ui.Vm<ReviewListViewModel>();
             Assert.Equal(new[] { "Ben", "Anna" }, reviews.List.Select(r => r.Autor));
             Assert.False(reviews.IsResultsEmpty);
             var row = ((ViewCell)Ui.Current.FindByName<ListView>("listView").TemplatedItems[0]).View;
@@ -48,18 +36,18 @@ namespace SytaTia.Tests
 
             reviews.ComposeReviewCommand.Execute(null);
             Ui.Eventually(() => Ui.Current is ReviewCreatePage);
-            var compose = Vm<ReviewCreateViewModel>();
+            var compose = Ui.Vm<ReviewCreateViewModel>();
             compose.Autor = "Dora";
             compose.Text = "Toller Kaffee.";
             compose.SubmitReviewCommand.Execute(null);
-            Assert.Equal("Bitte geben Sie Ihren Namen, Ihre E-Mailadresse und einen Text ein.", Alert());
+            Assert.Equal("Bitte geben Sie Ihren Namen, Ihre E-Mailadresse und einen Text ein.", Ui.Answer());
             var before = PortalServer.Data.Apps[0].Reviews.Count;
             Assert.IsType<ReviewCreatePage>(Ui.Current);
 
             compose.Mail = "dora@example.org";
             compose.Rating = 4;
             compose.SubmitReviewCommand.Execute(null);
-            Alert();
+            Ui.Answer();
             Ui.Eventually(() => Ui.Current is ReviewListPage);
             var sent = PortalServer.Data.Apps[0].Reviews.Last();
             Assert.Equal(before + 1, PortalServer.Data.Apps[0].Reviews.Count);
@@ -76,13 +64,13 @@ namespace SytaTia.Tests
             Assert.True(listing.ShowBooking);
             listing.BookCommand.Execute(null);
             Ui.Eventually(() => Ui.Current.BindingContext is BookingPageViewModel);
-            var booking = Vm<BookingPageViewModel>();
+            var booking = Ui.Vm<BookingPageViewModel>();
             Assert.Equal("Reservierung: " + listing.Listing.Name, booking.PageTitle);
             var sentBefore = PortalServer.Data.Apps[0].Bookings.Count;
 
             booking.Name = "Eva";
             Ui.Find<Button>(Ui.Current).SendClicked();
-            Assert.Equal("Bitte geben Sie Ihre E-Mailadresse und Ihren Namen an.", Alert());
+            Assert.Equal("Bitte geben Sie Ihre E-Mailadresse und Ihren Namen an.", Ui.Answer());
             Assert.Equal(sentBefore, PortalServer.Data.Apps[0].Bookings.Count);
 
             booking.From = "eva@example.org";
@@ -92,7 +80,7 @@ namespace SytaTia.Tests
                 picker.SelectedIndex = 3;
             }
             Ui.Find<Button>(Ui.Current).SendClicked();
-            Assert.Equal("Vielen Dank! Ihre Anfrage wurde gesendet.", Alert());
+            Assert.Equal("Vielen Dank! Ihre Anfrage wurde gesendet.", Ui.Answer());
             Ui.Eventually(() => Ui.Current is ListingPage);
             var sent = PortalServer.Data.Apps[0].Bookings.Last();
             Assert.Equal((listingId, kind, "eva@example.org"), (sent.ListingId, sent.Kind, (string)sent.Request["From"]));

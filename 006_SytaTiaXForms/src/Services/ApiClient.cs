@@ -97,29 +97,27 @@ namespace SytaTia.XForms.Services
 
         public static Task<Raffle> GetRaffle(string id) => Get<Raffle>($"raffles/{Uri.EscapeDataString(id ?? "")}");
 
-        /// <summary>A ticket drawn from the raffle, or null when the portal refuses (not running, none left).</summary>
-        public static async Task<TicketViewModel> DrawTicket(string raffleId)
+        /// <summary>POSTs nothing to path; the portal's refusal (409) gives null.</summary>
+        static async Task<HttpResponseMessage> PostUnlessRefused(string path)
         {
-            var response = await Send($"raffles/{Uri.EscapeDataString(raffleId)}/tickets", null);
+            var response = await Send(path, null);
             if (response.StatusCode == HttpStatusCode.Conflict)
             {
                 return null;
             }
-            response.EnsureSuccessStatusCode();
-            return JsonConvert.DeserializeObject<TicketViewModel>(await response.Content.ReadAsStringAsync());
+            return response.EnsureSuccessStatusCode();
+        }
+
+        /// <summary>A ticket drawn from the raffle, or null when the portal refuses (not running, none left).</summary>
+        public static async Task<TicketViewModel> DrawTicket(string raffleId)
+        {
+            var response = await PostUnlessRefused($"raffles/{Uri.EscapeDataString(raffleId)}/tickets");
+            return response == null ? null : JsonConvert.DeserializeObject<TicketViewModel>(await response.Content.ReadAsStringAsync());
         }
 
         /// <summary>Redeems a drawn prize; false when the portal refuses (a blank, or redeemed before).</summary>
         public static async Task<bool> VoidTicket(string raffleId, string ticketId)
-        {
-            var response = await Send($"raffles/{Uri.EscapeDataString(raffleId)}/tickets/{Uri.EscapeDataString(ticketId)}/void", null);
-            if (response.StatusCode == HttpStatusCode.Conflict)
-            {
-                return false;
-            }
-            response.EnsureSuccessStatusCode();
-            return true;
-        }
+            => await PostUnlessRefused($"raffles/{Uri.EscapeDataString(raffleId)}/tickets/{Uri.EscapeDataString(ticketId)}/void") != null;
 
         public static Task<NewsViewModel> GetNews(string id) => Get<NewsViewModel>($"news/{Uri.EscapeDataString(id ?? "")}");
 
