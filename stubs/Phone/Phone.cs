@@ -21,7 +21,8 @@ namespace SytaTia.Phone
     {
         readonly List<string> lines = new List<string>();
         readonly List<(string Text, Action Tap)> tappables = new List<(string, Action)>();
-        readonly List<VisualElement> fields = new List<VisualElement>();
+        /// <summary>The fields the user types into, toggles or picks in, numbered from 1.</summary>
+        readonly List<Element> fields = new List<Element>();
 
         static Page Top
         {
@@ -78,7 +79,7 @@ namespace SytaTia.Phone
             tappables.Add((text, tap));
         }
 
-        void Field(VisualElement field, string text)
+        void Field(Element field, string text)
         {
             fields.Add(field);
             lines.Add($"<{fields.Count}> {text}");
@@ -208,14 +209,10 @@ namespace SytaTia.Phone
             switch (cell)
             {
                 case SwitchCell switchCell:
-                    fields.Add(new Switch { BindingContext = switchCell });
-                    lines.Add($"<{fields.Count}> {switchCell.Text}: {(switchCell.On ? "an" : "aus")}");
-                    toggles[fields.Count] = switchCell;
+                    Field(switchCell, $"{switchCell.Text}: {(switchCell.On ? "an" : "aus")}");
                     return;
                 case EntryCell entryCell:
-                    fields.Add(null);
-                    entries[fields.Count] = entryCell;
-                    lines.Add($"<{fields.Count}> {entryCell.Label ?? entryCell.Placeholder}: {entryCell.Text}");
+                    Field(entryCell, $"{entryCell.Label ?? entryCell.Placeholder}: {entryCell.Text}");
                     return;
                 case TextCell textCell:
                     text = string.Join(" · ", new[] { textCell.Text, textCell.Detail }.Where(t => !string.IsNullOrWhiteSpace(t)));
@@ -237,8 +234,6 @@ namespace SytaTia.Phone
             if (tap == null) lines.Add("  " + text); else Tappable(text, tap);
         }
 
-        readonly Dictionary<int, SwitchCell> toggles = new Dictionary<int, SwitchCell>();
-        readonly Dictionary<int, EntryCell> entries = new Dictionary<int, EntryCell>();
 
         void WalkMap(Xamarin.Forms.Maps.Map map)
         {
@@ -269,13 +264,11 @@ namespace SytaTia.Phone
 
         public bool Type(int field, string text)
         {
-            if (entries.TryGetValue(field, out var entry))
-            {
-                entry.Text = text;
-                return true;
-            }
             switch (fields.ElementAtOrDefault(field - 1))
             {
+                case EntryCell entry:
+                    entry.Text = text;
+                    return true;
                 case InputView input:
                     input.Text = text;
                     if (input is SearchBar search) search.OnSearchButtonPressed();
@@ -296,17 +289,17 @@ namespace SytaTia.Phone
 
         public bool Toggle(int field)
         {
-            if (toggles.TryGetValue(field, out var cell))
+            switch (fields.ElementAtOrDefault(field - 1))
             {
-                cell.On = !cell.On;
-                return true;
+                case SwitchCell cell:
+                    cell.On = !cell.On;
+                    return true;
+                case Switch toggle:
+                    toggle.IsToggled = !toggle.IsToggled;
+                    return true;
+                default:
+                    return false;
             }
-            if (fields.ElementAtOrDefault(field - 1) is Switch toggle)
-            {
-                toggle.IsToggled = !toggle.IsToggled;
-                return true;
-            }
-            return false;
         }
 
         public bool Pick(int field, string value)

@@ -50,11 +50,7 @@ namespace SytaTia.XForms.Services
             => NavigateToAsync(typeof(TViewModel));
 
         public Task NavigateToAsync(Type viewModelType, object parameter = null)
-        {
-            return ShowAsync(viewModelType, parameter, page => Detail == null
-                ? SetDetail(page)
-                : Detail.PushAsync(page));
-        }
+            => ShowAsync(viewModelType, parameter, PushAsync);
 
         /// <summary>A menu choice: the page becomes the Detail's first page and the menu closes.</summary>
         public Task NavigateToRootAsync(Type viewModelType, object parameter = null)
