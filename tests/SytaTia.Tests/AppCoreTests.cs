@@ -67,5 +67,29 @@ namespace SytaTia.Tests
             menu.ItemSelectedCommand.Execute(unknown);
             Assert.IsType<HomePage>(Ui.Current);
         }
+
+        [Fact]
+        public void Loads_that_fail_from_the_menu_or_at_the_start_show_the_error_page()
+        {
+            Ui.Boot();
+            var menu = (MenuViewModel)Ui.Main.Master.BindingContext;
+            Ui.Eventually(() => menu.MenuItems.Count == 17);
+            var portal = System.Environment.GetEnvironmentVariable("SYTATIA_API");
+            System.Environment.SetEnvironmentVariable("SYTATIA_API", "http://127.0.0.1:1");
+            try
+            {
+                menu.ItemSelectedCommand.Execute(menu.MenuItems.Single(m => m.Title == "Gastronomie"));
+                Ui.Eventually(() => Ui.Current is ErrorPage);
+
+                Forms.Init(new Android.Content.Context(), null);
+                new SytaTia.XForms.App("portal.example", "APP_KEY_PLACEHOLDER", "#ffb644");
+                Ui.Eventually(() => Ui.Current is ErrorPage);
+                Assert.Equal("Die Daten konnten nicht geladen werden.", Ui.Vm<ErrorViewModel>().ErrorMessage);
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("SYTATIA_API", portal);
+            }
+        }
     }
 }

@@ -169,6 +169,7 @@ namespace SytaTia.Tests
             menu.ItemSelectedCommand.Execute(menu.MenuItems.Single(m => m.Title == "Um mich herum"));
             Ui.Eventually(() => Ui.Current is AroundMePage page && ((ViewModelBase)page.BindingContext).IsBusy == false && Ui.Find<FittedMap>(page).FittedPins != null);
             var map = Ui.Find<FittedMap>(Ui.Current);
+            Assert.Equal("Um mich herum", Ui.Current.Title);
             Assert.Equal(new[] { "Anna", "Bert", "Cem" }, map.FittedPins.Where(p => p.Index == "1").Select(p => p.Label).OrderBy(n => n));
             Assert.Contains(map.FittedPins, p => p.Index == "0" && p.Label == "Café am Markt");
             Assert.DoesNotContain(map.FittedPins, p => p.Label == "Hotel Hafenblick");

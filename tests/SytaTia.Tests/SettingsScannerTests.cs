@@ -73,8 +73,10 @@ namespace SytaTia.Tests
         public void Scanner_opens_partner_links_and_alerts_for_anything_else(string scanned, string alert)
         {
             Ui.Launch(SyriVan);
+            Ui.Main.IsPresented = true;
             Open("QR-Code scannen");
             Ui.Eventually(() => Ui.Current is ZXing.Net.Mobile.Forms.ZXingScannerPage);
+            Assert.False(Ui.Main.IsPresented);
             var scanner = (ZXing.Net.Mobile.Forms.ZXingScannerPage)Ui.Current;
             Platform.Alert = null;
             var logged = DeviceLog.Entries.Count;

@@ -34,7 +34,16 @@ namespace SytaTia.XForms.Services
             var viewModel = (ViewModelBase)Locator.Resolve(typeof(MainViewModel));
             main.BindingContext = viewModel;
             Application.Current.MainPage = main;
-            await viewModel.InitializeAsync(null);
+            try
+            {
+                await viewModel.InitializeAsync(null);
+            }
+            catch (Exception ex)
+            {
+                // Without the menu the app can't go on: the error page says why.
+                await ShowAsync(typeof(ErrorViewModel), ex, SetDetail);
+                return;
+            }
             await NavigateToRootAsync(typeof(LatestListViewModel));
 
             // The link the app was launched with opens on top of the home page, once.
@@ -56,8 +65,12 @@ namespace SytaTia.XForms.Services
         public Task NavigateToRootAsync(Type viewModelType, object parameter = null)
             => ShowAsync(viewModelType, parameter, SetDetail);
 
-        /// <summary>Shows a page that has no view model (the scanner) on top.</summary>
-        public Task PushAsync(Page page) => Detail == null ? SetDetail(page) : Detail.PushAsync(page);
+        /// <summary>Shows a page that has no view model (the scanner) on top; the menu closes.</summary>
+        public Task PushAsync(Page page)
+        {
+            Main.IsPresented = false;
+            return Detail == null ? SetDetail(page) : Detail.PushAsync(page);
+        }
 
         public Task NavigateBackAsync() => Detail?.PopAsync() ?? Task.CompletedTask;
 
@@ -94,15 +107,14 @@ namespace SytaTia.XForms.Services
             }
             catch (Exception ex) when (viewModelType != typeof(ErrorViewModel))
             {
-                var message = ex is LoadException ? ex.Message : "Die Daten konnten nicht geladen werden.";
                 if (Detail?.CurrentPage == page && Detail.StackDepth > 1)
                 {
-                    await ShowAsync(typeof(ErrorViewModel), message, Detail.PushAsync);
+                    await ShowAsync(typeof(ErrorViewModel), ex, Detail.PushAsync);
                     Detail.Navigation.RemovePage(page);
                 }
                 else
                 {
-                    await ShowAsync(typeof(ErrorViewModel), message, SetDetail);
+                    await ShowAsync(typeof(ErrorViewModel), ex, SetDetail);
                 }
             }
         }

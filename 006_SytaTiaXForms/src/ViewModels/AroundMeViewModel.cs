@@ -220,6 +220,10 @@ namespace SytaTia.XForms.ViewModels
 
 		public async override Task InitializeAsync(object navigationData)
 		{
+			if (navigationData is SytaTia.Models.Std.ViewModels.Menu menu)
+			{
+				PageTitle = menu.Title;
+			}
 			if (navigationData is NIRouteSelectionNavigationData)
 			{
 				// Coming from route selection, that page is taken off the back stack so Back skips

@@ -1,3 +1,4 @@
+using System;
 using System.Threading.Tasks;
 
 namespace SytaTia.XForms.ViewModels
@@ -13,9 +14,12 @@ namespace SytaTia.XForms.ViewModels
 
         public string ErrorMessage { get => errorMessage; set { errorMessage = value; RaisePropertyChanged(() => ErrorMessage); } }
 
+        /// <summary>The failed load's exception: a LoadException says what is missing, any other failure that nothing could be loaded.</summary>
         public override Task InitializeAsync(object navigationData)
         {
-            ErrorMessage = navigationData as string ?? "Es ist ein unbekannter Fehler aufgetreten.";
+            ErrorMessage = navigationData is Services.LoadException missing ? missing.Message
+                : navigationData is Exception ? "Die Daten konnten nicht geladen werden."
+                : "Es ist ein unbekannter Fehler aufgetreten.";
             return Task.CompletedTask;
         }
     }

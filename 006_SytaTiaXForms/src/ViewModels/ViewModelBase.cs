@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
+using SytaTia.Models.Std;
 using SytaTia.Models.Std.Types;
 using SytaTia.Models.Std.ViewModels;
 using SytaTia.XForms.Models;
@@ -63,7 +64,16 @@ namespace SytaTia.XForms.ViewModels
                     await open(typeof(ButtonViewModel), menu);
                     break;
                 case MenuItemType.Listing:
-                    var category = await ApiClient.GetCategory(menu.ItemId);
+                    Category category;
+                    try
+                    {
+                        category = await ApiClient.GetCategory(menu.ItemId);
+                    }
+                    catch (Exception ex)
+                    {
+                        await open(typeof(ErrorViewModel), ex);
+                        break;
+                    }
                     if (category?.Children?.Count > 0)
                     {
                         await open(typeof(CategoryViewModel), category);
@@ -94,7 +104,7 @@ namespace SytaTia.XForms.ViewModels
                     await open(typeof(SearchViewModel), null);
                     break;
                 case MenuItemType.AroundMe:
-                    await open(typeof(AroundMeViewModel), null);
+                    await open(typeof(AroundMeViewModel), menu);
                     break;
                 case MenuItemType.Beacon:
                     await open(typeof(BeaconViewModel), null);
