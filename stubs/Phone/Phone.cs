@@ -3,10 +3,13 @@
 // screen as text and takes what the user types.
 using System;
 using System.Collections.Generic;
+using DiagnosticListener = System.Diagnostics.DiagnosticListener;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Acr.UserDialogs;
 using Android.Gms.Maps;
@@ -23,6 +26,10 @@ namespace SytaTia.Phone
         readonly List<(string Text, Action Tap)> tappables = new List<(string, Action)>();
         /// <summary>The fields the user types into, toggles or picks in, numbered from 1.</summary>
         readonly List<Element> fields = new List<Element>();
+        /// <summary>How often each tappable text stands on the screen so far: a repeat gets its number.</summary>
+        readonly Dictionary<string, int> repeats = new Dictionary<string, int>();
+        /// <summary>The shown list that the user can pull down to refresh.</summary>
+        ListView refreshable;
 
         static Page Top
         {
@@ -75,6 +82,11 @@ namespace SytaTia.Phone
 
         void Tappable(string text, Action tap)
         {
+            var count = repeats[text] = repeats.TryGetValue(text, out var seen) ? seen + 1 : 1;
+            if (count > 1)
+            {
+                text += " #" + count;
+            }
             lines.Add("[" + text + "]");
             tappables.Add((text, tap));
         }
@@ -147,6 +159,11 @@ namespace SytaTia.Phone
                 case Xamarin.Forms.Maps.Map map:
                     WalkMap(map);
                     return;
+                case WebView web:
+                    var shown = web.Source is UrlWebViewSource url ? "(Web) " + url.Url
+                        : WebUtility.HtmlDecode(Regex.Replace(Regex.Replace((web.Source as HtmlWebViewSource)?.Html ?? "", "<[^>]*>", " "), @"\s+", " ")).Trim();
+                    if (shown.Length > 0) lines.Add(shown);
+                    return;
                 case FFImageLoading.Forms.CachedImage image when tap != null:
                     Tappable("Bild", () => tap.SendTapped(image));
                     return;
@@ -176,6 +193,10 @@ namespace SytaTia.Phone
 
         void WalkList(ListView list)
         {
+            if (list.IsPullToRefreshEnabled && list.RefreshCommand != null)
+            {
+                refreshable = list;
+            }
             if (list.Header is Element header)
             {
                 Walk(header);
@@ -260,6 +281,13 @@ namespace SytaTia.Phone
                 .Tap ?? tappables.FirstOrDefault(t => t.Text.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0).Tap;
             match?.Invoke();
             return match != null;
+        }
+
+        /// <summary>Pulls the shown list down: the list refreshes as on the device.</summary>
+        public bool Refresh()
+        {
+            ((IListViewController)refreshable)?.SendRefreshing();
+            return refreshable != null;
         }
 
         public bool Type(int field, string text)
@@ -357,7 +385,10 @@ namespace SytaTia.Phone
             return false;
         }
 
-        /// <summary>Waits until the screen has stayed the same for half a second (loads done), at most ten seconds.</summary>
+        /// <summary>
+        /// Waits until the app has nothing under way (loads done, a dialog shown or answered) and the
+        /// screen has stayed the same for half a second, at most ten seconds.
+        /// </summary>
         public static Screen Settled()
         {
             var last = "";
@@ -365,16 +396,55 @@ namespace SytaTia.Phone
             {
                 Thread.Sleep(100);
                 var now = new Screen().ToString();
-                same = now == last ? same + 1 : 0;
+                same = now == last && !Work.Underway ? same + 1 : 0;
                 last = now;
             }
             return new Screen();
         }
     }
 
+    /// <summary>
+    /// What the app has under way: portal calls not yet answered, and work on the thread pool
+    /// (where awaited loads, navigation and a dialog's answer go on).
+    /// </summary>
+    public sealed class Work : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
+    {
+        static int requests;
+
+        public static void Watch() => DiagnosticListener.AllListeners.Subscribe(new Work());
+
+        public static bool Underway
+        {
+            get
+            {
+                ThreadPool.GetAvailableThreads(out var free, out _);
+                ThreadPool.GetMaxThreads(out var max, out _);
+                return Volatile.Read(ref requests) > 0 || free < max || ThreadPool.PendingWorkItemCount > 0;
+            }
+        }
+
+        public void OnNext(DiagnosticListener listener)
+        {
+            if (listener.Name == "HttpHandlerDiagnosticListener")
+            {
+                listener.Subscribe(this);
+            }
+        }
+
+        public void OnNext(KeyValuePair<string, object> e)
+        {
+            if (e.Key == "System.Net.Http.Request") Interlocked.Increment(ref requests);
+            else if (e.Key == "System.Net.Http.Response") Interlocked.Decrement(ref requests);
+        }
+
+        public void OnCompleted() { }
+
+        public void OnError(Exception error) { }
+    }
+
     public static class Program
     {
-        const string Help = "show | menu | tap TEXT | type N TEXT | toggle N | pick N VALUE | yes | no | back | scan TEXT | position LAT LNG | token TEXT | push KEY=VALUE... | quit";
+        const string Help = "show | menu | tap TEXT | type N TEXT | toggle N | pick N VALUE | refresh | yes | no | back | scan TEXT | position LAT LNG | token TEXT | push KEY=VALUE... | quit";
 
         public static int Main(string[] args)
         {
@@ -395,6 +465,9 @@ namespace SytaTia.Phone
             // A German phone.
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 
+            // The app's thread has a synchronization context, as Android's UI thread has.
+            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+            Work.Watch();
             var assembly = Assembly.Load("SytaTia.XForms.Droid." + head);
             var intent = new Android.Content.Intent();
             if (Option("--link") is string link)
@@ -422,6 +495,7 @@ namespace SytaTia.Phone
                     case "type": done = screen.Type(Number(), After()); break;
                     case "toggle": done = screen.Toggle(Number()); break;
                     case "pick": done = screen.Pick(Number(), After()); break;
+                    case "refresh": done = screen.Refresh(); break;
                     case "yes": case "ok": done = Screen.Answer(true); break;
                     case "no": case "cancel": done = Screen.Answer(false); break;
                     case "back": Screen.Back(); break;
@@ -432,7 +506,8 @@ namespace SytaTia.Phone
                         break;
                     case "token": Firebase.Iid.FirebaseInstanceId.Deliver(assembly, rest); break;
                     case "push":
-                        Firebase.Messaging.FirebaseMessaging.Deliver(assembly, rest.Split(' ').Select(p => p.Split('=', 2)).ToDictionary(p => p[0], p => p.Length > 1 ? p[1] : ""));
+                        // A value runs to the next KEY=, the last one to the end of the line.
+                        Firebase.Messaging.FirebaseMessaging.Deliver(assembly, Regex.Matches(rest, @"([^\s=]+)=(.*?)(?=\s+[^\s=]+=|$)").ToDictionary(m => m.Groups[1].Value, m => m.Groups[2].Value));
                         break;
                     case "quit": case "exit": return 0;
                     default: Console.WriteLine(Help); continue;
