@@ -337,6 +337,7 @@ namespace SytaTia.Portal
                 review.Rating = Math.Min(5, Math.Max(1, review.Rating));
                 portal.Reviews.Add(review);
                 portal.ReviewListing[review.Id] = id;
+                Console.WriteLine($"[portal] review {review.Id} for listing {id} by {review.Autor} waits for approval");
                 return Json(review);
             });
 

@@ -138,14 +138,15 @@ namespace Xamarin.Essentials
         static string Normalize(string s) => string.Join(" ", (s ?? "").ToLowerInvariant().Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries));
 
         /// <summary>
-        /// A place matches when the address holds its street and its zip or city; an unknown
-        /// address gives an empty list.
+        /// A place matches when the address holds its street and its zip or city as whole words,
+        /// case aside; an unknown address gives an empty list.
         /// </summary>
         public static Task<IEnumerable<Location>> GetLocationsAsync(string address)
         {
-            var query = Normalize(address);
+            var query = " " + Normalize(address) + " ";
+            bool Holds(string part) => query.Contains(" " + Normalize(part) + " ");
             var found = places.Value
-                .Where(p => query.Contains(Normalize(p.Street)) && (query.Contains(Normalize(p.Zip)) || query.Contains(Normalize(p.City))))
+                .Where(p => Holds(p.Street) && (Holds(p.Zip) || Holds(p.City)))
                 .Select(p => new Location(p.Latitude, p.Longitude))
                 .ToList();
             return Task.FromResult<IEnumerable<Location>>(found);
