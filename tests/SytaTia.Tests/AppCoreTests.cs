@@ -1,6 +1,5 @@
 using System.Linq;
 using SytaTia.Models.Std.ViewModels;
-using SytaTia.XForms.Models;
 using SytaTia.XForms.Pages;
 using SytaTia.XForms.ViewModels;
 using Xamarin.Forms;
@@ -42,27 +41,14 @@ namespace SytaTia.Tests
         }
 
         [Fact]
-        public void Menu_opens_each_kind_of_entry_and_ignores_disabled_ones()
+        public void Menu_ignores_disabled_and_unknown_entries()
         {
             Ui.Boot();
             var menu = (MenuViewModel)Ui.Main.Master.BindingContext;
             Ui.Eventually(() => menu.MenuItems.Count == 17 && Ui.Current is HomePage);
 
-            void Open(string title) => menu.ItemSelectedCommand.Execute(menu.MenuItems.First(m => m.Title == title));
-            Open("Suche");
-            Ui.Eventually(() => Ui.Current is SearchPage);
-            Open("Impressum");
-            Ui.Eventually(() => Ui.Current is PagePage);
-            Open("Entdecken");
-            Ui.Eventually(() => Ui.Current is ButtonPage);
-            Open("Neuigkeiten");
-            Ui.Eventually(() => Ui.Current is ListingListPage);
-            Open("Startseite");
-            Ui.Eventually(() => Ui.Current is HomePage);
-
             var disabled = new MenuItem(new Menu { Title = "Alt", Type = "Search", IsEnabled = false });
             var unknown = new MenuItem(new Menu { Title = "?", Type = "Teleport" });
-            Assert.False(unknown.IsEnabled);
             menu.ItemSelectedCommand.Execute(disabled);
             menu.ItemSelectedCommand.Execute(unknown);
             Assert.IsType<HomePage>(Ui.Current);

@@ -13,13 +13,13 @@ namespace SytaTia.Tests
     /// </summary>
     public class PortalFixture : IDisposable
     {
-        public const string Url = "http://127.0.0.1:5091";
         readonly Microsoft.AspNetCore.Builder.WebApplication portal;
 
         public PortalFixture()
         {
-            portal = SytaTia.Portal.PortalServer.Start(Url, Path.Combine(AppContext.BaseDirectory, "portal.json"));
-            Environment.SetEnvironmentVariable("SYTATIA_API", Url);
+            // Port 0: the system gives a free port, so other runs and programs don't collide.
+            portal = SytaTia.Portal.PortalServer.Start("http://127.0.0.1:0", Path.Combine(AppContext.BaseDirectory, "portal.json"));
+            Environment.SetEnvironmentVariable("SYTATIA_API", portal.Urls.First());
             // The phone's private folder (the heads' Storage) and settings file.
             var home = Path.Combine(Path.GetTempPath(), "sytatia-tests-" + Guid.NewGuid());
             Directory.CreateDirectory(Path.Combine(home, "Documents"));

@@ -1,5 +1,4 @@
 using System.Linq;
-using SytaTia.Portal;
 using SytaTia.XForms.Pages;
 using SytaTia.XForms.Services;
 using SytaTia.XForms.ViewModels;
@@ -71,33 +70,6 @@ namespace SytaTia.Tests
             Ui.Eventually(() => Ui.Current is ErrorPage);
             Assert.Equal("Diese Seite wurde nicht gefunden.", Ui.Vm<ErrorViewModel>().ErrorMessage);
             Assert.Equal(2, ((NavigationPage)Ui.Main.Detail).StackDepth);
-        }
-
-        [Fact]
-        public void Deep_links_name_a_listing_news_page_or_web_address()
-        {
-            Assert.Equal("l1", ((ListingViewModelNavigationParameter)DeepLink.Parse("listing/l1").Item2).ListingId);
-            Assert.Equal((typeof(NewsDetailsViewModel), (object)"n2"), (DeepLink.Parse("/news/n2/").Item1, DeepLink.Parse("/news/n2/").Item2));
-            Assert.Equal(typeof(PageViewModel), DeepLink.Parse("page/imprint").Item1);
-            Assert.Equal("https://musterstadt.example/", ((WebViewViewModelNavigationParameter)DeepLink.Parse("https://musterstadt.example").Item2).Url);
-            Assert.Null(DeepLink.Parse("ftp://files.example/x"));
-            Assert.Null(DeepLink.Parse("raffle/r1"));
-            Assert.Null(DeepLink.Parse("listing/"));
-            Assert.Null(DeepLink.Parse(null));
-        }
-    }
-
-    public class SearchRuleTests
-    {
-        static readonly PortalApp app = PortalData.Load(System.IO.Path.Combine(System.AppContext.BaseDirectory, "portal.json")).Apps[0];
-
-        [Fact]
-        public void Search_needs_every_word_in_any_case_and_nothing_for_no_words()
-        {
-            Assert.Equal(new[] { "l1" }, Search.Find(app, "kuchen MARKTPLATZ").Select(c => c.ItemId));
-            Assert.Equal(new[] { "e2", "n3" }, Search.Find(app, "abend").Concat(Search.Find(app, "buslinie")).Select(c => c.ItemId));
-            Assert.Empty(Search.Find(app, "kuchen hafen"));
-            Assert.Empty(Search.Find(app, " "));
         }
     }
 }

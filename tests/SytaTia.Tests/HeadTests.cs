@@ -26,11 +26,11 @@ namespace SytaTia.Tests
             CrossSettings.Current.AddOrUpdateValue("promotion", false);
             Firebase.Messaging.FirebaseMessaging.Instance.SubscribeToTopic("promotion");
 
+            (App.ScreenWidth, App.ScreenHeight, App.Version) = (0, 0, null);
             Ui.Launch(activity, link);
 
-            Assert.Equal(360, App.ScreenWidth);
-            Assert.Equal(640, App.ScreenHeight);
-            Assert.False(string.IsNullOrEmpty(App.Version));
+            Assert.Equal((360.0, 640.0), (App.ScreenWidth, App.ScreenHeight));
+            Assert.Equal("1.0.0.0", App.Version);
             Assert.Equal(package, App.AppStoreId);
             var topics = Firebase.Messaging.FirebaseMessaging.Instance.Topics;
             Assert.Contains("event", topics);

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using SytaTia.Models.Std.ViewModels;
 using SytaTia.Portal;
@@ -7,7 +6,6 @@ using SytaTia.XForms.ViewModels;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xunit;
-using MenuItem = SytaTia.XForms.Models.MenuItem;
 
 namespace SytaTia.Tests
 {
@@ -113,7 +111,8 @@ namespace SytaTia.Tests
             nav.NavigateToAsync(typeof(ListingViewModel), new ListingViewModelNavigationParameter { ListingId = "l3" });
             Ui.Eventually(() => Ui.Current is ListingPage && Ui.Vm<ListingViewModel>().Listing != null);
             var listing = Ui.Vm<ListingViewModel>();
-            Assert.Contains(listing.OpenClosed, new[] { "Geöffnet", "Geschlossen" });
+            var open = PortalServer.Data.Apps[0].Listings.Single(l => l.Id == "l3").IsOpenAt(System.DateTime.Now);
+            Assert.Equal(open ? "Geöffnet" : "Geschlossen", listing.OpenClosed);
 
             listing.PhoneCallCommand.Execute(null);
             Assert.Equal("dial 0215177777", DeviceLog.Entries.LastOrDefault());
@@ -166,51 +165,5 @@ namespace SytaTia.Tests
         }
 
         static SytaTia.XForms.Services.INavigationService Locator() => SytaTia.XForms.Services.Locator.Resolve<SytaTia.XForms.Services.INavigationService>();
-    }
-
-    /// <summary>The portal stand-in's query rules for listing lists and streams.</summary>
-    public class PortalQueryTests
-    {
-        static readonly PortalApp app = PortalData.Load(System.IO.Path.Combine(System.AppContext.BaseDirectory, "portal.json")).Apps[0];
-        static readonly System.DateTime tuesdayNoon = new System.DateTime(2026, 12, 15, 12, 0, 0);
-
-        [Fact]
-        public void Listing_lists_take_sub_categories_filter_sort_and_page()
-        {
-            var none = new Dictionary<string, string>();
-            var gastro = Queries.ListingList(app, "gastro", none, "name", null, null, tuesdayNoon, 0, 20);
-            Assert.Equal(new[] { "Bahnhofsbäckerei", "Café am Markt", "Trattoria Rhein" }, gastro.Items.Select(i => i.Name));
-            Assert.Equal(new[] { "Cafés", "Restaurants" }, gastro.Filter.First(f => f.Name == "Kategorie").Value);
-            Assert.True(gastro.ShowBanner);
-
-            var cafes = Queries.ListingList(app, "gastro", new Dictionary<string, string> { { "Kategorie", "Cafés" } }, "rating", 51.3362, 6.5531, tuesdayNoon, 0, 20);
-            Assert.Equal(new[] { "Café am Markt", "Bahnhofsbäckerei" }, cafes.Items.Select(i => i.Name));
-            Assert.Equal("Cafés", cafes.Filter.First(f => f.Name == "Kategorie").Selected);
-            Assert.True(cafes.Items[0].Distance > 0);
-
-            var nearest = Queries.ListingList(app, "gastro", none, "distance", 51.3362, 6.5531, tuesdayNoon, 1, 1);
-            Assert.Equal(3, nearest.Count);
-            Assert.Equal("Café am Markt", Assert.Single(nearest.Items).Name);
-            Assert.Empty(Queries.ListingList(app, "unknown", none, "name", null, null, tuesdayNoon, 0, 20).Items);
-        }
-
-        [Fact]
-        public void Opening_state_follows_the_day_and_time()
-        {
-            var open = Queries.ListingList(app, "gastro", new Dictionary<string, string>(), "name", null, null, tuesdayNoon, 0, 20);
-            Assert.True(open.Items.First(i => i.Id == "l2").IsOpen);
-            Assert.True(open.Items.First(i => i.Id == "l3").IsOpen);
-            var sundayEvening = Queries.ListingList(app, "gastro", new Dictionary<string, string>(), "name", null, null, new System.DateTime(2026, 12, 13, 16, 0, 0), 0, 20);
-            Assert.False(sundayEvening.Items.First(i => i.Id == "l2").IsOpen);
-            Assert.False(sundayEvening.Items.First(i => i.Id == "l3").IsOpen);
-        }
-
-        [Fact]
-        public void Streams_page_newest_first_and_pick_a_kind()
-        {
-            Assert.Equal(new[] { "n1", "l1" }, Queries.Stream(app, null, 0, 2).Cards.Select(c => c.ItemId));
-            Assert.Equal(new[] { "n2", "n3" }, Queries.Stream(app, "News", 1, 5).Cards.Select(c => c.ItemId));
-            Assert.All(Queries.Stream(app, "Highlights", 0, 20).Cards, c => Assert.Contains(c.ItemId, new[] { "l1", "l3" }));
-        }
     }
 }

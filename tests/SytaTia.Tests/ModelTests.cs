@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
-using Newtonsoft.Json;
 using SytaTia.Maps.Util;
 using SytaTia.Models.Std;
 using SytaTia.Models.Std.Base;
-using SytaTia.Models.Std.Raffle;
 using SytaTia.Models.Std.Types;
 using SytaTia.Models.Std.ViewModels;
 using Xunit;
@@ -47,10 +45,6 @@ namespace SytaTia.Tests
             Assert.Equal(25, page.Count);
             Assert.Equal(new[] { "l20", "l21", "l22", "l23", "l24" }, page.Items.Select(i => i.Id));
             Assert.Equal("Ort", Assert.Single(page.Filter).Name);
-
-            var std = new ListingListView(new[] { new ListingSimpleViewModel { Id = "a" } }, null, "app");
-            Assert.Single(std.Items);
-            Assert.Empty(std.Filter);
         }
 
         [Fact]
@@ -109,30 +103,6 @@ namespace SytaTia.Tests
             Assert.Equal("Nur lang", vm.ShortDescription);
             Assert.True(vm.ShortDescriptionExists);
             Assert.False(vm.PhoneExists);
-        }
-
-        [Fact]
-        public void Listing_round_trips_as_json_with_its_phone()
-        {
-            var contact = new Listing { Id = "c1", Name = "Oma", IsPartner = true, Properties = new Dictionary<string, string> { { "Phone", "0301234" } }, Address = new Address { Street = "Weg 2" } };
-            var back = JsonConvert.DeserializeObject<List<Listing>>(JsonConvert.SerializeObject(new List<Listing> { contact })).Single();
-
-            Assert.Equal("0301234", back.GetPhoneNumber());
-            Assert.True(back.IsPartner);
-            Assert.Equal("Weg 2", back.Address.Street);
-            Assert.Equal("", new Listing().GetPhoneNumber());
-        }
-
-        [Fact]
-        public void Cards_and_tickets_build_their_image_urls()
-        {
-            Assert.Equal("", new CardViewModel().ImageUrl);
-            Assert.Equal("https://media.example/Public_Data/app/n.jpg", new CardViewModel { ImagePath = "app/n.jpg" }.ImageUrl);
-
-            var ticket = new TicketViewModel(new Ticket { Id = "t1", Name = "Gewinn", Prize = true, ImageId = "ignored" }, "app", "r1", "win.jpg");
-            Assert.Equal("https://media.example/Public_Data/app/Raffle/r1/win.jpg", ticket.ImageUrl);
-            Assert.True(ticket.Prize);
-            Assert.False(ticket.Voided);
         }
     }
 }

@@ -39,9 +39,9 @@ namespace SytaTia.Tests
             var compose = Ui.Vm<ReviewCreateViewModel>();
             compose.Autor = "Dora";
             compose.Text = "Toller Kaffee.";
+            var before = PortalServer.Data.Apps[0].Reviews.Count;
             compose.SubmitReviewCommand.Execute(null);
             Assert.Equal("Bitte geben Sie Ihren Namen, Ihre E-Mailadresse und einen Text ein.", Ui.Answer());
-            var before = PortalServer.Data.Apps[0].Reviews.Count;
             Assert.IsType<ReviewCreatePage>(Ui.Current);
 
             compose.Mail = "dora@example.org";

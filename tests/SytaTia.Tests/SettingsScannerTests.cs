@@ -97,18 +97,16 @@ namespace SytaTia.Tests
             }
         }
 
-        [Fact]
-        public void Push_services_log_new_tokens_and_messages()
+        [Theory]
+        [InlineData(typeof(SytaTia.XForms.Droid.SyriVan.MainActivity), "D/MyFirebaseIIDService: Refreshed token: tok-1")]
+        [InlineData(typeof(SytaTia.XForms.Droid.Elnolio.MainActivity), "D/MyFirebaseIIDService: Refreshed token received: yes")]
+        public void Push_services_log_new_tokens_and_messages(Type head, string tokenLine)
         {
-            foreach (var head in new[] { SyriVan, typeof(SytaTia.XForms.Droid.Elnolio.MainActivity) })
-            {
-                Ui.Launch(head);
-                Firebase.Iid.FirebaseInstanceId.Deliver(head.Assembly, "tok-" + head.Name);
-                Firebase.Messaging.FirebaseMessaging.Deliver(head.Assembly, new Dictionary<string, string> { { "link", "listing/l1" } });
-                Assert.Contains(Android.Util.Log.Lines, l => l.StartsWith("D/MyFirebaseIIDService: "));
-                Assert.Equal("D/MyFirebaseMsgService: link : listing/l1", Android.Util.Log.Lines.Last());
-            }
-            Assert.Contains("D/MyFirebaseIIDService: Refreshed token: tok-MainActivity", Android.Util.Log.Lines);
+            Ui.Launch(head);
+            Firebase.Iid.FirebaseInstanceId.Deliver(head.Assembly, "tok-1");
+            Assert.Equal(tokenLine, Android.Util.Log.Lines.Last());
+            Firebase.Messaging.FirebaseMessaging.Deliver(head.Assembly, new Dictionary<string, string> { { "link", "listing/" + head.Namespace } });
+            Assert.Equal("D/MyFirebaseMsgService: link : listing/" + head.Namespace, Android.Util.Log.Lines.Last());
         }
     }
 }
