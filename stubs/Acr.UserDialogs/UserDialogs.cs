@@ -1,6 +1,5 @@
 // Stand-in for Acr.UserDialogs: an alert or confirm goes to the host as the Pending dialog; the
 // host shows it and answers it.
-using System;
 using System.Threading.Tasks;
 
 namespace Acr.UserDialogs
@@ -38,8 +37,6 @@ namespace Acr.UserDialogs
         /// <summary>The dialog on screen, until it is answered.</summary>
         public static Dialog Pending { get; internal set; }
 
-        public static event Action<Dialog> Shown;
-
         public static void Init(object activity) { }
 
         public Task AlertAsync(string message, string title = null, string okText = null)
@@ -51,7 +48,6 @@ namespace Acr.UserDialogs
         static Task<bool> Show(Dialog dialog)
         {
             Pending = dialog;
-            Shown?.Invoke(dialog);
             return dialog.Answered;
         }
     }

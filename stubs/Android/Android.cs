@@ -1,7 +1,5 @@
 // Stand-in for Mono.Android: the Android types the heads use, doing what a phone would do in plain
 // .NET (extras, display metrics, lifecycle calls).
-using System.Collections.Generic;
-
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -64,7 +62,7 @@ namespace Android.OS
         public void PutString(string key, string value) => values[key] = value;
     }
 
-    public enum BuildVersionCodes { P = 28, Q = 29 }
+    public enum BuildVersionCodes { Q = 29 }
 
     public static class Build
     {
@@ -241,13 +239,7 @@ namespace Android.App
     {
         public Intent Intent { get; set; } = new Intent();
         public Android.Views.View CurrentFocus { get; set; }
-        public int ThemeResId { get; private set; }
-
-        public void SetTheme(int resId)
-        {
-            Resources.GetResourceEntryName("Style", resId);
-            ThemeResId = resId;
-        }
+        public void SetTheme(int resId) => Resources.GetResourceEntryName("Style", resId);
 
         protected virtual void OnCreate(Bundle savedInstanceState)
         {
@@ -304,13 +296,7 @@ namespace Android.Views
         public List<View> Children { get; } = new List<View>();
 
         /// <summary>The sounds this view played.</summary>
-        public static List<SoundEffects> Played { get; } = new List<SoundEffects>();
-
-        public void PlaySoundEffect(SoundEffects soundConstant)
-        {
-            Played.Add(soundConstant);
-            Console.WriteLine("[device] sound " + soundConstant);
-        }
+        public void PlaySoundEffect(SoundEffects soundConstant) => Console.WriteLine("[device] sound " + soundConstant);
 
         public T FindViewById<T>(int id) where T : View
             => Id == id ? this as T : Children.Select(c => c.FindViewById<T>(id)).FirstOrDefault(v => v != null);
@@ -421,20 +407,7 @@ namespace Android.Graphics
 {
     public struct Color
     {
-        public Color(int r, int g, int b, int a = 255)
-        {
-            R = (byte)r;
-            G = (byte)g;
-            B = (byte)b;
-            A = (byte)a;
-        }
-
-        public byte R { get; }
-        public byte G { get; }
-        public byte B { get; }
-        public byte A { get; }
-
-        public static Color White => new Color(255, 255, 255);
+        public static Color White => new Color();
     }
 
     public class Rect : Java.Lang.Object

@@ -16,7 +16,6 @@ namespace Xamarin.Forms
     public static class Forms
     {
         public static Android.Content.Context Context { get; private set; }
-        public static bool IsInitialized { get; private set; }
 
         public static void Init(Android.Content.Context activity, Android.OS.Bundle bundle)
         {
@@ -31,7 +30,6 @@ namespace Xamarin.Forms
             {
                 register.MakeGenericMethod((Type)dependency.ConstructorArguments[0].Value).Invoke(null, null);
             }
-            IsInitialized = true;
         }
 
         class HeadlessDeviceInfo : DeviceInfo

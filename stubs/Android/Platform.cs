@@ -30,9 +30,9 @@ namespace Xamarin.Forms.Platform.Android.AppLinks
 {
     public static class AndroidAppLinks
     {
-        public static bool IsInitialized { get; private set; }
-
-        public static void Init(global::Android.App.Activity activity) => IsInitialized = true;
+        public static void Init(global::Android.App.Activity activity)
+        {
+        }
     }
 }
 
@@ -228,11 +228,6 @@ namespace Xamarin.Forms.Platform.Android
             Application = application;
             Platform.RegisterAll(GetType().Assembly);
             Platform.Show(this, application);
-        }
-
-        protected override void OnStart()
-        {
-            base.OnStart();
         }
     }
 }

@@ -4,8 +4,8 @@ namespace CarouselView.FormsPlugin.Android
 {
     public static class CarouselViewRenderer
     {
-        public static bool IsInitialized { get; private set; }
-
-        public static void Init() => IsInitialized = true;
+        public static void Init()
+        {
+        }
     }
 }

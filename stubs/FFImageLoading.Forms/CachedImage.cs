@@ -7,7 +7,6 @@ namespace FFImageLoading.Work
 {
     public interface ITransformation
     {
-        string Key { get; }
     }
 }
 
@@ -18,7 +17,6 @@ namespace FFImageLoading.Transformations
         public double Radius { get; set; }
         public double BorderSize { get; set; }
         public string BorderHexColor { get; set; }
-        public string Key => $"Rounded{Radius},{BorderSize},{BorderHexColor}";
     }
 }
 
@@ -46,9 +44,9 @@ namespace FFImageLoading.Forms.Platform
 {
     public static class CachedImageRenderer
     {
-        public static bool Initialized { get; private set; }
-
-        public static void Init(bool? enableFastRenderer) => Initialized = true;
+        public static void Init(bool? enableFastRenderer)
+        {
+        }
     }
 }
 

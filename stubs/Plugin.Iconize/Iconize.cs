@@ -1,69 +1,36 @@
-// Stand-in for Plugin.Iconize (Xam.Plugin.Iconize and its font modules): icon modules map keys to
-// glyphs; IconImage and IconButton carry the icon key the pages set.
+// Stand-in for Plugin.Iconize (Xam.Plugin.Iconize and its font modules): the heads' icon modules
+// are taken and no font is drawn; IconImage and IconButton carry the icon key the pages set.
 using System.Collections.Generic;
-using System.Linq;
 using Xamarin.Forms;
 
 namespace Plugin.Iconize
 {
     public interface IIcon
     {
-        string Key { get; }
-        char Character { get; }
-    }
-
-    public class Icon : IIcon
-    {
-        public Icon(string key, char character)
-        {
-            Key = key;
-            Character = character;
-        }
-
-        public string Key { get; }
-        public char Character { get; }
     }
 
     public static class Extensions
     {
-        public static void Add(this IList<IIcon> list, string key, char character) => list.Add(new Icon(key, character));
+        /// <summary>A font's glyph under its key: the headless phone draws no fonts, so none is kept.</summary>
+        public static void Add(this IList<IIcon> list, string key, char character)
+        {
+        }
     }
 
-    public interface IIconModule
-    {
-        string FontFamily { get; }
-        IEnumerable<IIcon> Keys { get; }
-    }
-
-    public abstract class IconModule : IIconModule
+    public abstract class IconModule
     {
         protected IconModule(string fontFamily, string fontName, string fontPath, IEnumerable<IIcon> icons)
         {
-            FontFamily = fontFamily;
-            FontName = fontName;
-            FontPath = fontPath;
-            Keys = icons.ToList();
         }
-
-        public string FontFamily { get; }
-        public string FontName { get; }
-        public string FontPath { get; }
-        public IEnumerable<IIcon> Keys { get; }
     }
 
     public static class Iconize
     {
-        public static IList<IIconModule> Modules { get; } = new List<IIconModule>();
-
-        public static IconizeInitializer With(IIconModule module) => new IconizeInitializer().With(module);
+        public static IconizeInitializer With(IconModule module) => new IconizeInitializer();
 
         public class IconizeInitializer
         {
-            public IconizeInitializer With(IIconModule module)
-            {
-                Modules.Add(module);
-                return this;
-            }
+            public IconizeInitializer With(IconModule module) => this;
         }
     }
 

@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
-using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 using SytaTia.Models.Std;
@@ -383,15 +382,6 @@ namespace SytaTia.Portal
 
             app.StartAsync().GetAwaiter().GetResult();
             return app;
-        }
-
-        public static void Main(string[] args)
-        {
-            var url = args.Length > 0 ? args[0] : "http://127.0.0.1:5080";
-            var dataFile = args.Length > 1 ? args[1] : Path.Combine(AppContext.BaseDirectory, "portal.json");
-            var app = Start(url, dataFile);
-            Console.WriteLine("portal on " + url);
-            app.WaitForShutdown();
         }
     }
 }

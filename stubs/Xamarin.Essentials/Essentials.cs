@@ -50,12 +50,10 @@ namespace Xamarin.Essentials
         public static Task OpenAsync(Uri uri) => OpenAsync(uri.ToString());
     }
 
-    public enum DistanceUnits { Kilometers, Miles }
+    public enum DistanceUnits { Kilometers }
 
     public class Location
     {
-        public Location() { }
-
         public Location(double latitude, double longitude)
         {
             Latitude = latitude;
@@ -74,22 +72,13 @@ namespace Xamarin.Essentials
             var dLon = rad(longitudeEnd - longitudeStart);
             var a = Math.Sin(dLat / 2) * Math.Sin(dLat / 2)
                 + Math.Cos(rad(latitudeStart)) * Math.Cos(rad(latitudeEnd)) * Math.Sin(dLon / 2) * Math.Sin(dLon / 2);
-            var km = earthRadiusKm * 2 * Math.Atan2(Math.Sqrt(a), Math.Sqrt(1 - a));
-            return units == DistanceUnits.Miles ? km / 1.609344 : km;
+            return earthRadiusKm * 2 * Math.Atan2(Math.Sqrt(a), Math.Sqrt(1 - a));
         }
-
-        public static double CalculateDistance(Location start, Location end, DistanceUnits units)
-            => CalculateDistance(start.Latitude, start.Longitude, end.Latitude, end.Longitude, units);
     }
 
     public class Placemark
     {
-        public string AdminArea { get; set; }
-        public string CountryCode { get; set; }
-        public string FeatureName { get; set; }
         public string Thoroughfare { get; set; }
-        public string Locality { get; set; }
-        public string PostalCode { get; set; }
         public Location Location { get; set; }
     }
 
@@ -159,7 +148,5 @@ namespace Xamarin.Essentials
         public static Location Current { get; set; }
 
         public static Task<Location> GetLastKnownLocationAsync() => Task.FromResult(Current);
-
-        public static Task<Location> GetLocationAsync() => Task.FromResult(Current);
     }
 }

@@ -8,9 +8,9 @@ namespace Xamarin
 {
     public static class FormsMaps
     {
-        public static bool IsInitialized { get; private set; }
-
-        public static void Init(object activity, object bundle) => IsInitialized = true;
+        public static void Init(object activity, object bundle)
+        {
+        }
     }
 }
 
@@ -39,10 +39,8 @@ namespace Xamarin.Forms.Maps
         public Distance(double meters) => Meters = meters;
 
         public double Meters { get; }
-        public double Miles => Meters / 1609.344;
 
         public static Distance FromMiles(double miles) => new Distance(miles * 1609.344);
-        public static Distance FromKilometers(double kilometers) => new Distance(kilometers * 1000);
     }
 
     public class MapSpan
