@@ -3,7 +3,6 @@
 // screen as text and takes what the user types.
 using System;
 using System.Collections.Generic;
-using DiagnosticListener = System.Diagnostics.DiagnosticListener;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -16,6 +15,7 @@ using Android.Gms.Maps;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Platform.Android;
+using DiagnosticListener = System.Diagnostics.DiagnosticListener;
 
 namespace SytaTia.Phone
 {
