@@ -67,8 +67,7 @@ namespace SytaTia.Tests
                 menu.ItemSelectedCommand.Execute(menu.MenuItems.Single(m => m.Title == "Gastronomie"));
                 Ui.Eventually(() => Ui.Current is ErrorPage);
 
-                Forms.Init(new Android.Content.Context(), null);
-                new SytaTia.XForms.App("portal.example", "APP_KEY_PLACEHOLDER", "#ffb644");
+                Ui.Boot(toHome: false);
                 Ui.Eventually(() => Ui.Current is ErrorPage);
                 Assert.Equal("Die Daten konnten nicht geladen werden.", Ui.Vm<ErrorViewModel>().ErrorMessage);
             }

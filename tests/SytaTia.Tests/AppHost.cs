@@ -47,12 +47,18 @@ namespace SytaTia.Tests
             Assert.True(condition());
         }
 
-        /// <summary>Boots the app as a head does: Forms.Init, then the App with the head's arguments.</summary>
-        public static SytaTia.XForms.App Boot(string appKey = "APP_KEY_PLACEHOLDER")
+        /// <summary>
+        /// Boots the app as a head does: Forms.Init, then the App with the head's arguments; waits
+        /// for the home page unless the start is expected to end elsewhere.
+        /// </summary>
+        public static SytaTia.XForms.App Boot(bool toHome = true)
         {
             Forms.Init(new Android.Content.Context(), null);
-            var app = new SytaTia.XForms.App("portal.example", appKey, "#ffb644");
-            Started();
+            var app = new SytaTia.XForms.App("portal.example", "APP_KEY_PLACEHOLDER", "#ffb644");
+            if (toHome)
+            {
+                Started();
+            }
             return app;
         }
 
