@@ -165,9 +165,15 @@ namespace SytaTia.Tests
             route.SelectedItem = route.Listings.Single(l => l.Id == a.Id);
             route.SaveCommand.Execute(null);
 
+            // Without a position there are no nearby places, and the contacts are still shown.
+            Geolocation.Current = null;
             var menu = (MenuViewModel)Ui.Main.Master.BindingContext;
             menu.ItemSelectedCommand.Execute(menu.MenuItems.Single(m => m.Title == "Um mich herum"));
-            Ui.Eventually(() => Ui.Current is AroundMePage page && ((ViewModelBase)page.BindingContext).IsBusy == false && Ui.Find<FittedMap>(page).FittedPins != null);
+            Ui.Eventually(() => Ui.Current is AroundMePage page && Ui.Find<FittedMap>(page).FittedPins?.Count() == 3);
+            var alone = Ui.Current;
+            Geolocation.Current = new Location(51.3320, 6.5610);
+            menu.ItemSelectedCommand.Execute(menu.MenuItems.Single(m => m.Title == "Um mich herum"));
+            Ui.Eventually(() => Ui.Current is AroundMePage page && page != alone && ((ViewModelBase)page.BindingContext).IsBusy == false && Ui.Find<FittedMap>(page).FittedPins != null);
             var map = Ui.Find<FittedMap>(Ui.Current);
             Assert.Equal("Um mich herum", Ui.Current.Title);
             Assert.Equal(new[] { "Anna", "Bert", "Cem" }, map.FittedPins.Where(p => p.Index == "1").Select(p => p.Label).OrderBy(n => n));
@@ -202,17 +208,23 @@ namespace SytaTia.Tests
             Ui.Eventually(() => Ui.Current is NIContactListPage);
             var anna = AddContact("Anna", "Marktplatz 1", "12345", "Musterstadt", "0301", true);
             AddContact("Bert", "Rheinstraße 5", "12345", "Musterstadt", "", true);
+            AddContact("Cem", "Rheinstraße 5", "12345", "Musterstadt", "0303", true);
+            AddContact("Dora", "Marktplatz 1", "12345", "Musterstadt", "0304", true);
 
             Nav.NavigateBackAsync();
             Ui.Eventually(() => Ui.Current == around);
             call.SendClicked();
             var buttons = around.FindByName<AbsoluteLayout>("AbsoluteLayout") ?? Ui.Find<AbsoluteLayout>(around);
-            Ui.Eventually(() => buttons.Children.OfType<Button>().Count(x => x.IsVisible && !(x is Plugin.Iconize.IconButton)) == 3);
+            // Four partners: the three last by name get a button each, beside the emergency call.
+            Ui.Eventually(() => buttons.Children.OfType<Button>().Count(x => x.IsVisible && !(x is Plugin.Iconize.IconButton)) == 4);
             var bert = buttons.Children.OfType<Button>().Single(x => x.Text == "Bert");
             bert.SendClicked();
             Assert.Equal("Füge diesem Kontakt eine Telefonnummer hinzu.", Ui.Answer());
-            buttons.Children.OfType<Button>().Single(x => x.Text == "Anna").SendClicked();
-            Assert.Equal("dial 0301", DeviceLog.Entries.LastOrDefault());
+            bert.CommandParameter = null;
+            bert.SendClicked();
+            Assert.Equal("Füge diesem Kontakt eine Telefonnummer hinzu.", Ui.Answer());
+            buttons.Children.OfType<Button>().Single(x => x.Text == "Cem").SendClicked();
+            Assert.Equal("dial 0303", DeviceLog.Entries.LastOrDefault());
             call.SendClicked();
             Assert.DoesNotContain(buttons.Children.OfType<Button>(), x => x.IsVisible && !(x is Plugin.Iconize.IconButton));
         }

@@ -42,7 +42,7 @@ namespace SytaTia.XForms.Controls
 
         private void Website_Tapped(object sender, EventArgs e)
         {
-            if (Item != null)
+            if (Item != null && !string.IsNullOrEmpty(Item.Website))
             {
                 var url = Item.Website;
                 if (!url.Contains("http://") && !url.Contains("https://"))

@@ -43,7 +43,7 @@ namespace SytaTia.XForms.Controls
 
         private void Website_Tapped(object sender, System.EventArgs e)
         {
-            if (Item != null)
+            if (Item != null && !string.IsNullOrEmpty(Item.Website))
             {
                 var uri = Item.Website;
                 if (!uri.Contains("http://") && !uri.Contains("https://"))

@@ -10,6 +10,7 @@ namespace SytaTia.XForms.Pages
     {
         public ListingPage()
         {
+            InitializeComponent();
             // Background comes from Config when the page is built, since the XAML sets no colour.
             BackgroundColor = Config.BackgroundColor();
             Children.Add(new ListingDetailsPage());

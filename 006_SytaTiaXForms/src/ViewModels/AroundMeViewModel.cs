@@ -86,7 +86,7 @@ namespace SytaTia.XForms.ViewModels
 
 		private void PlacePhoneCall(object obj)
 		{
-			var number = obj.ToString();
+			var number = obj?.ToString();
 			PlacePhoneCall(number);
 		}
 		public string NameContact1 { get => nameContact1; set { nameContact1 = value; RaisePropertyChanged(() => NameContact1); } }
@@ -127,9 +127,8 @@ namespace SytaTia.XForms.ViewModels
 						NumberContact2 = contacts.ElementAt(1).GetPhoneNumber();
 						RaisePropertyChanged(() => ShowContact2);
 					}
-					// Slot 1 is filled only when exactly three partners exist; with four or more
-					// it keeps its previous values.
-					if (contacts.Count == 3)
+					// Slot 1 takes the third partner; with four or more the rest get no button.
+					if (contacts.Count >= 3)
 					{
 						NameContact1 = contacts.ElementAt(2).Name;
 						NumberContact1 = contacts.ElementAt(2).GetPhoneNumber();
@@ -251,8 +250,8 @@ namespace SytaTia.XForms.ViewModels
 				HasContacts = true;
 
 			}
-			// Pins are published only if the nearby query returns data; on null, the contact pins
-			// are dropped as well.
+			// Nearby places join the contact pins when the query returns data; on null the contact
+			// pins are shown alone.
 			var _objects = await ApiClient.AroundMe(10);
 			if (_objects != null)
 			{
@@ -268,8 +267,8 @@ namespace SytaTia.XForms.ViewModels
 						Id = obj.Id
 					});
 				}
-				FittedPins = pins;
 			}
+			FittedPins = pins;
 		}
 
 
