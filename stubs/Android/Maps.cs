@@ -203,11 +203,16 @@ namespace Xamarin.Forms.Maps.Android
 
         void OnPinsChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            if (NativeMap == null || e.NewItems == null)
+            if (NativeMap == null)
             {
                 return;
             }
-            foreach (Pin pin in e.NewItems)
+            // Cleared pins take their markers with them.
+            if (e.Action == NotifyCollectionChangedAction.Reset)
+            {
+                NativeMap.Clear();
+            }
+            foreach (Pin pin in e.NewItems ?? new Pin[0])
             {
                 NativeMap.AddMarker(CreateMarker(pin));
             }

@@ -112,6 +112,10 @@ namespace SytaTia.Tests
                 Assert.Same(pins[1], selected.First());
                 var info = native.InfoWindowAdapter.GetInfoContents(native.Markers[0]);
                 Assert.Equal("Café", info.Children.OfType<Android.Widget.TextView>().First().Text);
+
+                // New pins take the place of the old ones.
+                map.FittedPins = pins.ToList();
+                Assert.Equal(2, native.Markers.Count);
             }
         }
     }

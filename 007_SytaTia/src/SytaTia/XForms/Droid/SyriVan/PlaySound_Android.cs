@@ -13,10 +13,10 @@ namespace SytaTia.XForms.Droid.SyriVan
     {
         public void KeyboardClick()
         {
-            // Throws if no view has focus, because the view is used without a check.
+            // If no view has focus, nothing plays.
             Android.App.Activity activity = Forms.Context as Android.App.Activity;
             Android.Views.View view = activity.CurrentFocus;
-            view.PlaySoundEffect(SoundEffects.Click);
+            view?.PlaySoundEffect(SoundEffects.Click);
         }
     }
 }

@@ -52,7 +52,9 @@ namespace SytaTia.XForms.Droid.SyriVan.Renderers.FittedMap
 				formsMap = (SytaTia.XForms.Controls.FittedMap)sender;
                 customPins = formsMap.FittedPins;
 
-                // Adding to Pins makes the base renderer build markers through CreateMarker.
+                // Adding to Pins makes the base renderer build markers through CreateMarker; the
+                // pins of an earlier set go first.
+                formsMap.Pins.Clear();
                 foreach (var pin in customPins)
 				{
 					formsMap.Pins.Add(pin);
