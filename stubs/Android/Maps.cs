@@ -152,8 +152,6 @@ namespace Xamarin.Forms.Maps.Android
     /// </summary>
     public class MapRenderer : ViewRenderer<Map, MapView>, IOnMapReadyCallback
     {
-        bool inMapReady;
-
         public MapRenderer(Context context) : base(context) { }
 
         protected GoogleMap NativeMap;
@@ -175,14 +173,8 @@ namespace Xamarin.Forms.Maps.Android
 
         void IOnMapReadyCallback.OnMapReady(GoogleMap googleMap)
         {
-            // Called again from inside OnMapReady, it does nothing.
-            if (inMapReady)
-            {
-                return;
-            }
-            inMapReady = true;
+            NativeMap = googleMap;
             OnMapReady(googleMap);
-            inMapReady = false;
         }
 
         protected virtual void OnMapReady(GoogleMap map)

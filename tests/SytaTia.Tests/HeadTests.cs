@@ -116,6 +116,14 @@ namespace SytaTia.Tests
                 // New pins take the place of the old ones.
                 map.FittedPins = pins.ToList();
                 Assert.Equal(2, native.Markers.Count);
+
+                // Pins that come before the map is ready (the first layout) are drawn when it is.
+                var early = new FittedMap();
+                var renderer = (Xamarin.Forms.Maps.Android.MapRenderer)Activator.CreateInstance(Xamarin.Forms.Platform.Android.Platform.GetRenderer(map).GetType(), Android.App.Application.Context);
+                ((Xamarin.Forms.Platform.Android.IVisualElementRenderer)renderer).SetElement(early);
+                early.FittedPins = pins;
+                renderer.Layout(0, 0, 360, 640);
+                Assert.Equal(new[] { "Café", "Oma" }, renderer.Control.Map.Markers.Select(m => m.Title));
             }
         }
     }

@@ -31,7 +31,7 @@ namespace SytaTia.XForms.Droid.SyriVan.Renderers.FittedMap
 		{
 			base.OnElementChanged(e);
 
-			if (e.OldElement != null)
+			if (e.OldElement != null && NativeMap != null)
 			{
 				NativeMap.InfoWindowClick -= OnInfoWindowClick;
 			}

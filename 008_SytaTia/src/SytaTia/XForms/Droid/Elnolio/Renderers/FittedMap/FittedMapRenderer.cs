@@ -28,6 +28,7 @@ namespace SytaTia.XForms.Droid.Elnolio.Renderers.FittedMap
         IEnumerable<FittedPin> customPins;
         SytaTia.XForms.Controls.FittedMap formsMap;
         bool isDrawn;
+        bool inMapReadyHack;
 
 		public FittedMapRenderer(Context context) : base(context) {
 
@@ -37,7 +38,7 @@ namespace SytaTia.XForms.Droid.Elnolio.Renderers.FittedMap
         {
             base.OnElementChanged(e);
 
-            if (e.OldElement != null)
+            if (e.OldElement != null && map != null)
             {
                 map.InfoWindowClick -= OnInfoWindowClick;
             }
@@ -53,8 +54,9 @@ namespace SytaTia.XForms.Droid.Elnolio.Renderers.FittedMap
             base.OnElementPropertyChanged(sender, e);
 
 			// isDrawn limits drawing to once per layout. OnLayout resets it when the size changes,
-			// so only the next FittedPins change after that redraws and refits.
-			if(e.PropertyName.Equals("FittedPins") && !isDrawn) {
+			// so only the next FittedPins change after that redraws and refits. Pins that come
+			// before the map is ready are drawn by OnMapReady.
+			if(e.PropertyName.Equals("FittedPins") && !isDrawn && map != null) {
 				formsMap = (SytaTia.XForms.Controls.FittedMap)sender;
 				customPins = formsMap.FittedPins;
 
@@ -78,7 +80,7 @@ namespace SytaTia.XForms.Droid.Elnolio.Renderers.FittedMap
         }
 
 		private Bitmap GetMarkerIcon(FittedPin pin) {
-			Drawable drawable = this.Resources.GetDrawable(2131165541);
+			Drawable drawable = this.Resources.GetDrawable(Resource.Drawable.map_marker);
 			// The icon is a fixed 64 x 64 pixels whatever the screen density.
 			Bitmap bitMap = Bitmap.CreateBitmap(64, 64, Bitmap.Config.Argb8888);
 			Canvas canvas = new Canvas(bitMap);
@@ -142,10 +144,10 @@ namespace SytaTia.XForms.Droid.Elnolio.Renderers.FittedMap
                     throw new System.Exception("Custom pin not found");
                 }
 
-                view = inflater.Inflate(2131427379, null);
+                view = inflater.Inflate(Resource.Layout.MapInfoWindow, null);
 
-                var title = view.FindViewById<TextView>(2131230724);
-                var subtitle = view.FindViewById<TextView>(2131230723);
+                var title = view.FindViewById<TextView>(Resource.Id.InfoWindowTitle);
+                var subtitle = view.FindViewById<TextView>(Resource.Id.InfoWindowSubtitle);
 
                 if (title != null)
                 {
@@ -187,6 +189,11 @@ namespace SytaTia.XForms.Droid.Elnolio.Renderers.FittedMap
 
         protected override void OnMapReady(GoogleMap googleMap)
         {
+            // The base's handler that the hack calls comes back here; that call has nothing to do.
+            if (inMapReadyHack)
+            {
+                return;
+            }
             base.OnMapReady(googleMap);
 
             this.map = googleMap;
@@ -195,7 +202,15 @@ namespace SytaTia.XForms.Droid.Elnolio.Renderers.FittedMap
             this.map.InfoWindowClick += OnInfoWindowClick;
             this.map.SetInfoWindowAdapter(this);
 
+            inMapReadyHack = true;
             InvokeOnMapReadyBaseClassHack(googleMap);
+            inMapReadyHack = false;
+
+            // Pins that came before the map are drawn now.
+            if (formsMap?.FittedPins != null)
+            {
+                OnElementPropertyChanged(formsMap, new System.ComponentModel.PropertyChangedEventArgs("FittedPins"));
+            }
         }
         /// <summary>
         /// InvokeOnMapReadyBaseClassHack looks up the base class to find
