@@ -85,7 +85,8 @@ namespace SytaTia.Tests
                 Id = "l1", Name = "Cafe",
                 Address = new Address { Zip = "12345", City = "Musterstadt", Latitude = 52.5 },
                 Pictures = new List<Picture> { new Picture { Type = ImageType.Gallery, FileName = "g.jpg" } },
-                Hyperlinks = new List<Hyperlink>(),
+                // Links without an address give no email or website.
+                Hyperlinks = new List<Hyperlink> { new Hyperlink { Type = HyperlinkType.Email }, new Hyperlink { Type = HyperlinkType.Website } },
                 Properties = new Dictionary<string, string> { { "Phone", "+49 (0) 123-45" }, { "ShortDescription", "Kurz." }, { "LongDescription", "Kurz. Lang." } },
             };
             var details = new ListingViewDetails(listing, "app", 4, 2);
@@ -97,7 +98,9 @@ namespace SytaTia.Tests
             Assert.Equal(" Lang.", details.LongDescription);
             Assert.Equal("12345 Musterstadt", details.StreetZipCity);
             Assert.Equal("52.5", details.Latitude);
-            Assert.Equal("", details.Email);
+            Assert.Equal(("", ""), (details.Email, details.Website));
+            var pcl = new Pcl.ViewModels.ListingViewDetails(new Pcl.Listing { Hyperlinks = new List<Pcl.Base.Hyperlink> { new Pcl.Base.Hyperlink { Type = Pcl.Types.HyperlinkType.Email }, new Pcl.Base.Hyperlink { Type = Pcl.Types.HyperlinkType.Website } } }, "app", 4, 2);
+            Assert.Equal(("", ""), (pcl.Email, pcl.Website));
 
             var vm = new ListingViewDetailsVM { LongDescription = "Nur lang" };
             Assert.Equal("Nur lang", vm.ShortDescription);

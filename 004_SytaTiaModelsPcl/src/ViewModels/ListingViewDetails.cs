@@ -210,7 +210,7 @@ namespace SytaTia.Models.Pcl.ViewModels
                 // Only the first email link is used; the "mailto:" prefix is dropped from its
                 // text.
                 if (_listing.Hyperlinks.Exists(item => item.Type == HyperlinkType.Email))
-                    return _listing.Hyperlinks.Find(item => item.Type == HyperlinkType.Email).Href.ToString().Replace("mailto:", "");
+                    return _listing.Hyperlinks.Find(item => item.Type == HyperlinkType.Email).Href?.ToString().Replace("mailto:", "") ?? "";
                 return "";
             }
         }
@@ -220,7 +220,7 @@ namespace SytaTia.Models.Pcl.ViewModels
             get
             {
                 if (_listing.Hyperlinks.Exists(item => item.Type == HyperlinkType.Website))
-                    return _listing.Hyperlinks.Find(item => item.Type == HyperlinkType.Website).Href.ToString();
+                    return _listing.Hyperlinks.Find(item => item.Type == HyperlinkType.Website).Href?.ToString() ?? "";
                 return "";
             }
         }

@@ -193,7 +193,7 @@ namespace SytaTia.Models.Std.ViewModels
             {
                 // Uses the first Email link and drops the "mailto:" prefix so only the address
                 // remains.
-                return this._listing.Hyperlinks.Exists(item => (item.Type == HyperlinkType.Email)) ? this._listing.Hyperlinks.Find(item => item.Type == HyperlinkType.Email).Href.ToString().Replace("mailto:","") : "";
+                return this._listing.Hyperlinks.Exists(item => (item.Type == HyperlinkType.Email)) ? this._listing.Hyperlinks.Find(item => item.Type == HyperlinkType.Email).Href?.ToString().Replace("mailto:","") ?? "" : "";
             }
         }
 
@@ -201,7 +201,7 @@ namespace SytaTia.Models.Std.ViewModels
         {
             get
             {
-                return this._listing.Hyperlinks.Exists(item => (item.Type == HyperlinkType.Website)) ? this._listing.Hyperlinks.Find(item => item.Type == HyperlinkType.Website).Href.ToString() : "";
+                return this._listing.Hyperlinks.Exists(item => (item.Type == HyperlinkType.Website)) ? this._listing.Hyperlinks.Find(item => item.Type == HyperlinkType.Website).Href?.ToString() ?? "" : "";
             }
         }
 
