@@ -179,7 +179,6 @@ namespace Xamarin.Forms.Maps.Android
 
         protected virtual void OnMapReady(GoogleMap map)
         {
-            NativeMap = map;
             foreach (var pin in Element.Pins)
             {
                 NativeMap.AddMarker(CreateMarker(pin));
