@@ -11,7 +11,7 @@ using Pcl = SytaTia.Models.Pcl;
 namespace SytaTia.Tests
 {
     /// <summary>
-    /// Rules of the map helper (003) and the models (004, 005).
+    /// Rules of the map helper (SytaTia.Maps.Util) and the models (SytaTia.Models.Pcl, SytaTia.Models.Std).
     /// </summary>
     public class ModelTests
     {

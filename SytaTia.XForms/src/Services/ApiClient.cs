@@ -14,7 +14,7 @@ namespace SytaTia.XForms.Services
 {
     /// <summary>
     /// The portal's API for this app (Config.AppKey), one method per call; answers are read into
-    /// the 005 models.
+    /// the SytaTia.Models.Std models.
     /// </summary>
     public static class ApiClient
     {
