@@ -54,8 +54,7 @@ namespace SytaTia.Maps.Util
                     break;
                 longitude += ((lngResult & 1) == 1 ? ~(lngResult >> 1) : lngResult >> 1);
                 // Coordinates are running sums of deltas in 1e-5 degrees, so 3850000 becomes 38.5.
-                Tuple<double, double> point = new Tuple<double, double>(Convert.ToDouble((double)latitude / 100000.0), Convert.ToDouble((double)longitude / 100000.0));
-                list.Add(point);
+                list.Add(new Tuple<double, double>(latitude / 100000.0, longitude / 100000.0));
             }
             return list;
         }

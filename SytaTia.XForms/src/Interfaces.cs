@@ -3,7 +3,7 @@ namespace SytaTia.XForms
     /// <summary>Push-topic subscriptions; each head implements it over its messaging service.</summary>
     public interface ICloudNotifications
     {
-        void Topic(string topic, bool subscripe);
+        void Topic(string topic, bool subscribe);
     }
 
     /// <summary>The keyboard click sound of the head.</summary>

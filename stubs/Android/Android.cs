@@ -62,7 +62,7 @@ namespace Android.OS
         public void PutString(string key, string value) => values[key] = value;
     }
 
-    public enum BuildVersionCodes { Q = 29 }
+    public enum BuildVersionCodes { N = 24, Q = 29 }
 
     public static class Build
     {

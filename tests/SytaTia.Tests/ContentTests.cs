@@ -29,7 +29,7 @@ namespace SytaTia.Tests
             Assert.Equal(("Neuer Wochenmarkt", "Hofladen Gartenweg", "20.11.2026"), (news.HeadLine, news.BelongsToName, news.DisplayDateString));
             Assert.Single(news.Hyperlinks);
 
-            Ui.Vm<NewsDetailsViewModel>().ItemTabbedCommand.Execute(news);
+            Ui.Vm<NewsDetailsViewModel>().ItemTappedCommand.Execute(news);
             Ui.Eventually(() => Ui.Current is ListingPage page && ((ListingViewModel)page.BindingContext).Listing?.Id == "l4");
         }
 

@@ -35,7 +35,7 @@ namespace SytaTia.XForms.Controls
         /// The getter cast fails unless the stored value is null or an ObservableCollection of
         /// Hyperlink.
         /// </summary>
-        public ObservableCollection<Hyperlink> Items
+        public ObservableCollection<Hyperlink> Links
         {
             get { return (ObservableCollection<Hyperlink>)GetValue(LinksProperty); }
             set { SetValue(LinksProperty, value); }

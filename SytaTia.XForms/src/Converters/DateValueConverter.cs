@@ -13,11 +13,8 @@ namespace SytaTia.XForms.Converters
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            DateTime dateValue;
-
-            if (value is DateTime)
+            if (value is DateTime dateValue)
             {
-                dateValue = (DateTime)value;
                 return dateValue.ToString("d", CultureInfo.CurrentCulture);
             }
 

@@ -162,7 +162,7 @@ namespace SytaTia.XForms.Pages
             var info = IconCell("md-info");
             info.SetBinding(VisualElement.IsVisibleProperty, "Listing.ShortDescriptionExists");
             var infoTap = new TapGestureRecognizer();
-            infoTap.Tapped += OnInfoTabbed;
+            infoTap.Tapped += OnInfoTapped;
             info.GestureRecognizers.Add(infoTap);
             details.Children.Add(info, 0, 0);
 
@@ -174,7 +174,7 @@ namespace SytaTia.XForms.Pages
             shortDescription.SetBinding(Label.TextProperty, new Binding("Listing.ShortDescription", stringFormat: "{0} ..."));
             shortDescription.SetBinding(VisualElement.IsVisibleProperty, "Listing.ShortDescriptionExists");
             var descriptionTap = new TapGestureRecognizer();
-            descriptionTap.Tapped += OnInfoTabbed;
+            descriptionTap.Tapped += OnInfoTapped;
             shortDescription.GestureRecognizers.Add(descriptionTap);
             details.Children.Add(shortDescription, 1, 0);
 
@@ -321,12 +321,10 @@ namespace SytaTia.XForms.Pages
 
         void ShareTapped(object sender, EventArgs e) {}
 
-        async void OnInfoTabbed(object sender, EventArgs e) {
+        async void OnInfoTapped(object sender, EventArgs e) {
             // The info icon's tap also arrives here with a ContentView as sender, so only Label
             // senders get the pulse animation.
-            var lbl = sender as Label;
-
-            if (lbl != null) {
+            if (sender is Label lbl) {
                 // Scales up to 1.4 and back to 1 in 50 ms steps, a 100 ms pulse; the second step
                 // waits for the first.
                 await lbl.ScaleTo(1.4, 50);
@@ -362,7 +360,6 @@ namespace SytaTia.XForms.Pages
         /// </summary>
         private View LoadGalleryItemTemplate()
         {
-            var bindingBase = new Binding("Url");
             var image = new CachedImage
             {
                 HeightRequest = App.HeightWidthAspectRatio,
@@ -374,7 +371,7 @@ namespace SytaTia.XForms.Pages
             };
             // Setting the source by binding lets each page's view be reused for any item; while
             // the Url loads or if it fails, bg1080.png shows instead.
-            image.SetBinding(CachedImage.SourceProperty, bindingBase);
+            image.SetBinding(CachedImage.SourceProperty, new Binding("Url"));
             return image;
         }
     }

@@ -15,10 +15,9 @@ namespace SytaTia.XForms.Pages
                     return;
                 }
 
-                System.Uri outUri = null;
                 // A relative or malformed URL leaves outUri null, so nothing opens but navigation
                 // is still cancelled.
-                System.Uri.TryCreate(e.Url, System.UriKind.Absolute, out outUri);
+                System.Uri.TryCreate(e.Url, System.UriKind.Absolute, out var outUri);
 
                 if (Device.OS != TargetPlatform.WinPhone)
                 {

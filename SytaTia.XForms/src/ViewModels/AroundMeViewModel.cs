@@ -145,8 +145,8 @@ namespace SytaTia.XForms.ViewModels
 			}
 			else
 			{
-				var answear = await DialogService.ShowConfirmAsync("Möchtest du welche anlegen?", "Keine Kontakte!", "Ja", "Nein");
-				if (answear)
+				var answer = await DialogService.ShowConfirmAsync("Möchtest du welche anlegen?", "Keine Kontakte!", "Ja", "Nein");
+				if (answer)
 				{
 					await NavigationService.NavigateToAsync<NIContactListViewModel>();
 				}
@@ -223,12 +223,11 @@ namespace SytaTia.XForms.ViewModels
 			{
 				PageTitle = menu.Title;
 			}
-			if (navigationData is NIRouteSelectionNavigationData)
+			if (navigationData is NIRouteSelectionNavigationData additional)
 			{
 				// Coming from route selection, that page is taken off the back stack so Back skips
 				// it.
 				await NavigationService.RemoveLastFromBackStackAsync();
-				var additional = navigationData as NIRouteSelectionNavigationData;
 
 				RouteId = new Tuple<string, string>(additional.Id, additional.Type);
 			}
@@ -252,19 +251,19 @@ namespace SytaTia.XForms.ViewModels
 			}
 			// Nearby places join the contact pins when the query returns data; on null the contact
 			// pins are shown alone.
-			var _objects = await ApiClient.AroundMe(10);
-			if (_objects != null)
+			var nearby = await ApiClient.AroundMe(10);
+			if (nearby != null)
 			{
-				foreach (var obj in _objects)
+				foreach (var place in nearby)
 				{
 					pins.Add(new FittedPin
 					{
-						Address = obj.Street + " " + obj.Zip + " " + obj.City,
-						Label = obj.Name,
+						Address = place.Street + " " + place.Zip + " " + place.City,
+						Label = place.Name,
 						Type = PinType.Place,
-						Position = new Position(obj.Lat, obj.Lng),
+						Position = new Position(place.Lat, place.Lng),
 						Index = "0",
-						Id = obj.Id
+						Id = place.Id
 					});
 				}
 			}
@@ -278,16 +277,15 @@ namespace SytaTia.XForms.ViewModels
 		{
 			if(selectedPin != null && !String.IsNullOrEmpty(selectedPin.Id))
 			{
-				Object obj = null;
-                    obj = new ListingViewModelNavigationParameter()
-                    {
-                        ListingId = selectedPin.Id
-                    };
+				var parameter = new ListingViewModelNavigationParameter()
+				{
+					ListingId = selectedPin.Id
+				};
 				// Clearing the selection lets the same pin be chosen again; the setter sees null
 				// and does not navigate.
 				SelectedPin = null;
 				
-				await NavigationService.NavigateToAsync(typeof(ListingViewModel), obj);
+				await NavigationService.NavigateToAsync(typeof(ListingViewModel), parameter);
 			}
 		}
 

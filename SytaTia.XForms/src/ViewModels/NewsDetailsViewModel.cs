@@ -15,7 +15,7 @@ namespace SytaTia.XForms.ViewModels
 
         public NewsViewModel Item { get => item; set { item = value; RaisePropertyChanged(() => Item); } }
 
-        public ICommand ItemTabbedCommand => new Command<NewsViewModel>(async news =>
+        public ICommand ItemTappedCommand => new Command<NewsViewModel>(async news =>
             await NavigationService.NavigateToAsync(typeof(ListingViewModel), new ListingViewModelNavigationParameter { ListingId = news.BelongsToId }));
 
         public override async Task InitializeAsync(object navigationData)

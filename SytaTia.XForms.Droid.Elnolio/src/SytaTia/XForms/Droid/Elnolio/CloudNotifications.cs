@@ -16,17 +16,17 @@ namespace SytaTia.XForms.Droid.Elnolio
         /// <summary>
         /// The parameter decides the action: true subscribes, false unsubscribes.
         /// </summary>
-        public void Topic(string topic, bool subscripe)
+        public void Topic(string topic, bool subscribe)
         {
             // Any failure, such as Firebase being unavailable, is swallowed, so callers get no
             // sign the topic change failed.
             try
             {
                 // Initialises Firebase on every call so the Firebase instance exists before it is
-                // used; the returned app itself is not used.
-                var firebaseApp = FirebaseApp.InitializeApp(Forms.Context);
+                // used.
+                FirebaseApp.InitializeApp(Forms.Context);
 
-                if (subscripe)
+                if (subscribe)
                 {
                     FirebaseMessaging.Instance.SubscribeToTopic(topic);
                 }

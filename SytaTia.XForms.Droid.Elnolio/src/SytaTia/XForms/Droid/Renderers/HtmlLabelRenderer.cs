@@ -22,12 +22,12 @@ namespace SytaTia.XForms.Droid.Renderers
             // never called.
             if (Element.Text == null)
                 return;
-            // API 24 and later take a flags argument; 0 selects legacy mode. The single-argument
+            // API 24 and later take a flags argument, here legacy mode. The single-argument
             // overload is kept for older devices.
-            if ((int) Android.OS.Build.VERSION.SdkInt >= 24)
-                Control?.SetText((Java.Lang.ICharSequence)Android.Text.Html.FromHtml(Element.Text, (FromHtmlOptions) 0), TextView.BufferType.Spannable);
+            if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.N)
+                Control?.SetText(Android.Text.Html.FromHtml(Element.Text, FromHtmlOptions.ModeLegacy), TextView.BufferType.Spannable);
             else
-                Control?.SetText((Java.Lang.ICharSequence)Android.Text.Html.FromHtml(Element.Text), TextView.BufferType.Spannable);
+                Control?.SetText(Android.Text.Html.FromHtml(Element.Text), TextView.BufferType.Spannable);
         }
 
         protected override void OnElementPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
@@ -41,11 +41,11 @@ namespace SytaTia.XForms.Droid.Renderers
             // untouched.
             if (e.PropertyName == Label.TextProperty.PropertyName)
             {
-                if ((int) Android.OS.Build.VERSION.SdkInt >= 24)
-                    Control?.SetText((Java.Lang.ICharSequence) Android.Text.Html.FromHtml(Element.Text,
-                        (FromHtmlOptions) 0), TextView.BufferType.Spannable);
+                if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.N)
+                    Control?.SetText(Android.Text.Html.FromHtml(Element.Text,
+                        FromHtmlOptions.ModeLegacy), TextView.BufferType.Spannable);
                 else
-                    Control?.SetText((Java.Lang.ICharSequence) Android.Text.Html.FromHtml(Element.Text),
+                    Control?.SetText(Android.Text.Html.FromHtml(Element.Text),
                         TextView.BufferType.Spannable);
             }
         }

@@ -24,7 +24,7 @@ namespace SytaTia.XForms.Droid.Renderers
 
 			// API 24 and later need an explicit mode flag; older levels only have the
 			// single-argument overload.
-			if ((int)Build.VERSION.SdkInt >= 24)
+			if (Build.VERSION.SdkInt >= BuildVersionCodes.N)
 				Control?.SetText(Html.FromHtml(Element.Text, FromHtmlOptions.ModeLegacy), TextView.BufferType.Spannable);
 			else
 				Control?.SetText(Html.FromHtml(Element.Text), TextView.BufferType.Spannable);
@@ -42,7 +42,7 @@ namespace SytaTia.XForms.Droid.Renderers
 			// Only a change to the text is reparsed, so other properties keep the cost low.
 			if (e.PropertyName == Label.TextProperty.PropertyName)
 			{
-				if ((int)Build.VERSION.SdkInt >= 24)
+				if (Build.VERSION.SdkInt >= BuildVersionCodes.N)
 					Control?.SetText(Html.FromHtml(Element.Text, FromHtmlOptions.ModeLegacy), TextView.BufferType.Spannable);
 				else
 					Control?.SetText(Html.FromHtml(Element.Text), TextView.BufferType.Spannable);

@@ -12,14 +12,14 @@ namespace SytaTia.XForms.Droid.SyriVan
 		/// <summary>
 		/// True subscribes to the topic, false unsubscribes.
 		/// </summary>
-		public void Topic(string topic, bool subscripe)
+		public void Topic(string topic, bool subscribe)
 		{
             try {
                 // Firebase is initialised on each call so that topic calls work even if it was not
                 // yet set up.
                 FirebaseApp.InitializeApp(Xamarin.Forms.Forms.Context);
                 // Any failure is swallowed, so callers get no sign whether the change took effect.
-                if (subscripe == true)
+                if (subscribe == true)
                 {
                     FirebaseMessaging.Instance.SubscribeToTopic(topic);
                 }

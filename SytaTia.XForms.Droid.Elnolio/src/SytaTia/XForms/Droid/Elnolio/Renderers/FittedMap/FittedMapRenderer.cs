@@ -68,7 +68,7 @@ namespace SytaTia.XForms.Droid.Elnolio.Renderers.FittedMap
 						var marker = new MarkerOptions();
 						marker.SetPosition(new LatLng(pin.Pin.Position.Latitude, pin.Pin.Position.Longitude));
 						marker.SetTitle(pin.Pin.Label);
-						marker.SetSnippet(pin.Pin.Address);;
+						marker.SetSnippet(pin.Pin.Address);
 						marker.SetIcon(BitmapDescriptorFactory.FromBitmap(this.GetMarkerIcon(pin)));
 						map.AddMarker(marker);
 					}
@@ -135,16 +135,13 @@ namespace SytaTia.XForms.Droid.Elnolio.Renderers.FittedMap
             var inflater = Android.App.Application.Context.GetSystemService(Context.LayoutInflaterService) as LayoutInflater;
             if (inflater != null)
             {
-
-                Android.Views.View view;
-
                 var customPin = GetCustomPin(marker);
                 if (customPin == null)
                 {
                     throw new System.Exception("Custom pin not found");
                 }
 
-                view = inflater.Inflate(Resource.Layout.MapInfoWindow, null);
+                var view = inflater.Inflate(Resource.Layout.MapInfoWindow, null);
 
                 var title = view.FindViewById<TextView>(Resource.Id.InfoWindowTitle);
                 var subtitle = view.FindViewById<TextView>(Resource.Id.InfoWindowSubtitle);
@@ -165,9 +162,9 @@ namespace SytaTia.XForms.Droid.Elnolio.Renderers.FittedMap
             return null;
         }
 
-        FittedPin GetCustomPin(Marker annotation)
+        FittedPin GetCustomPin(Marker marker)
         {
-            var position = new Position(annotation.Position.Latitude, annotation.Position.Longitude);
+            var position = new Position(marker.Position.Latitude, marker.Position.Longitude);
             foreach (var pin in customPins)
             {
                 // Markers map back to pins only by exact position, so when several pins share a

@@ -101,7 +101,6 @@ namespace SytaTia.XForms.Droid.SyriVan.Renderers.FittedMap
             
 			if (inflater != null)
 			{
-				Android.Views.View view;
 				var customPin = GetCustomPin(marker);
 
 				if (customPin == null)
@@ -109,7 +108,7 @@ namespace SytaTia.XForms.Droid.SyriVan.Renderers.FittedMap
 					throw new Exception("Custom pin not found");
 				}
 
-				view = inflater.Inflate(Resource.Layout.MapInfoWindow, null);
+				var view = inflater.Inflate(Resource.Layout.MapInfoWindow, null);
 
                 var infoTitle = view.FindViewById<TextView>(Resource.Id.InfoWindowTitle);
                 var infoSubtitle = view.FindViewById<TextView>(Resource.Id.InfoWindowSubtitle);
@@ -142,9 +141,9 @@ namespace SytaTia.XForms.Droid.SyriVan.Renderers.FittedMap
 		/// position wins, so two pins at the same spot resolve to the same pin. Returns null if no
 		/// pin matches.
 		/// </summary>
-		FittedPin GetCustomPin(Marker annotation)
+		FittedPin GetCustomPin(Marker marker)
 		{
-			var position = new Xamarin.Forms.Maps.Position(annotation.Position.Latitude, annotation.Position.Longitude);
+			var position = new Xamarin.Forms.Maps.Position(marker.Position.Latitude, marker.Position.Longitude);
 			foreach (var pin in customPins)
 			{
 				if (pin.Position == position)
