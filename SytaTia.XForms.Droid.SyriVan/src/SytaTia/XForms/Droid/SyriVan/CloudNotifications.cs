@@ -19,7 +19,7 @@ namespace SytaTia.XForms.Droid.SyriVan
                 // yet set up.
                 FirebaseApp.InitializeApp(Xamarin.Forms.Forms.Context);
                 // Any failure is swallowed, so callers get no sign whether the change took effect.
-                if (subscribe == true)
+                if (subscribe)
                 {
                     FirebaseMessaging.Instance.SubscribeToTopic(topic);
                 }
